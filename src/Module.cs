@@ -1,0 +1,1090 @@
+unsafe partial class Module
+{
+    //
+    // Exports
+    //
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glRotatef(float p0, float p1, float p2, float p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern double acos(double p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern double sqrt(double p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int rand();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern double log(double p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern double cos(double p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glVertex3f(float p0, float p1, float p2);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glColor3f(float p0, float p1, float p2);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glBegin(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glEnd();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void gluLookAt(double p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void gluPerspective(double p0, double p1, double p2, double p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glViewport(int p0, int p1, int p2, int p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLoadIdentity();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glMatrixMode(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void glTexImage2D(uint p0, int p1, int p2, int p3, int p4, int p5, uint p6, uint p7, void* p8);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTexParameteri(uint p0, uint p1, int p2);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glBindTexture(uint p0, uint p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void glGenTextures(int p0, uint* p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glEnable(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern double sin(double p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glutSwapBuffers();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDisable(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glPopMatrix();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTexCoord2f(float p0, float p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTranslatef(float p0, float p1, float p2);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glPushMatrix();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glAlphaFunc(uint p0, float p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glBlendFunc(uint p0, uint p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glClear(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void exit(int p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glutMainLoop();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int time(int* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void srand(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glClearColor(float p0, float p1, float p2, float p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glutInitWindowSize(int p0, int p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glutInitWindowPosition(int p0, int p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glutInitDisplayMode(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void et(std._Lockit* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity, System.Runtime.CompilerServices.SpecialName]
+    public static extern unsafe std._Lockit* eu(std._Lockit* p0, int p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void ev(std._String_base* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void ew(std._String_base* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void delete(void* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxDetectRethrow(void* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* ex(uint p0, std._DebugHeapTag_t* p1, sbyte* p2, int p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void free(void* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* @new(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe uint fread(void* p0, uint p1, uint p2, _iobuf* p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int fclose(_iobuf* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe _iobuf* fopen(sbyte* p0, sbyte* p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* malloc(uint p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void glReadPixels(int p0, int p1, int p2, int p3, uint p4, uint p5, void* p6);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe uint strlen(sbyte* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint _mainCRTStartup();
+
+    //
+    // Constants
+    //
+
+    private const uint GL_PROJECTION = 0x1701;
+    private const uint GL_MODELVIEW = 0x1700;
+    private const uint GL_RGBA = 0x1908;
+    private const uint GL_UNSIGNED_BYTE = 0x1401;
+    private const int KEY_ESC = 27;
+    /// <summary>
+    /// GLUT special key code for the down arrow.
+    /// </summary>
+    private const int KEY_DOWN = 103;
+    private const int GLUT_LEFT_BUTTON = 0;
+    private const int GLUT_RIGHT_BUTTON = 2;
+    /// <summary>
+    /// GLUT reports 0 for a press and 1 for a release.
+    /// </summary>
+    private const int GLUT_DOWN = 0;
+
+    //
+    // Methods
+    //
+
+    public static float acosf(float _X)
+    {
+        var _Result = (float)acos(_X);
+        return _Result;
+    }
+
+    public static float sqrtf(float _X)
+    {
+        var _Result = (float)sqrt(_X);
+        return _Result;
+    }
+
+    public static float acos(float _X)
+    {
+        var result = acosf(_X);
+        return result;
+    }
+
+    public static float sqrt(float _X)
+    {
+        var result = sqrtf(_X);
+        return result;
+    }
+
+    //Problem 1
+    public static unsafe int normalize(float* v)
+    {
+        // The vector must have nonzero length. A zero vector gives magnitude 0, and every
+        // component becomes NaN. The vector is scaled in place, and the return value is always 0.
+        float magnitude = (float)sqrt(v[0] * v[0] + v[1] * v[1] + v[2] * v[2]);
+        v[0] /= magnitude;
+        v[1] /= magnitude;
+        v[2] /= magnitude;
+        return 0;
+    }
+
+    public static float cosf(float _X)
+    {
+        var _Result = (float)cos(_X);
+        return _Result;
+    }
+
+    public static float logf(float _X)
+    {
+        var _Result = (float)log(_X);
+        return _Result;
+    }
+
+    public static float sinf(float _X)
+    {
+        var _Result = (float)sin(_X);
+        return _Result;
+    }
+
+    public static float cos(float _X)
+    {
+        var result = cosf(_X);
+        return result;
+    }
+
+    public static float log(float _X)
+    {
+        var result = logf(_X);
+        return result;
+    }
+
+    public static float sin(float _X)
+    {
+        var result = sinf(_X);
+        return result;
+    }
+
+    //Problem 2
+    public static unsafe void Gaussian(float* y1, float* y2)
+    {
+        // Polar method for normal deviates. A point is picked in the square from -1 to 1 and kept
+        // only if it falls inside the unit circle. Each call yields two independent standard
+        // normal values.
+        float x1, x2, w;
+        do 
+        {
+            // rand() % 1001 gives 0 to 1000, so x1 steps from -1.0 to 1.0 in steps of 0.002.
+            x1 = (float)(0.002 * (float)(rand() % 1001) - 1);
+            x2 = (float)(0.002 * (float)(rand() % 1001) - 1);
+            w = x1 * x1 + x2 * x2;
+        } while (w >= 1);
+
+        // Worked example: x1 = 0.3 and x2 = 0.4 give w = 0.25, and the factor is sqrt(2 * 1.386 /
+        // 0.25) = 3.33. So y1 = 1.00 and y2 = 1.33.
+        w = (float)sqrt((-2.0 * log(w)) / w);
+        *y1 = x1 * w;
+        *y2 = x2 * w;
+    }
+
+    //Problem 3
+    public static void reshape(int w1, int h1)
+    {
+
+        // A height of 0 is raised to 1 only so that the aspect division has a nonzero divisor. For
+        // example, 800 by 0 gives an aspect of 800.
+        width = w1;
+        height = h1;
+
+        if (0 == height)
+        {
+            height = 1;
+        }
+
+        // The aspect is taken in floating point. For example, 800 by 600 gives 1.333.
+        aspect = (float)1.0f * width / height;
+        glMatrixMode(GL_PROJECTION);
+        glLoadIdentity();
+        width = w1;
+        height = h1;
+        
+        // Projection is rebuilt before the modelview matrix, and gluLookAt is applied last on the
+        // modelview matrix. The target point is the eye plus the look vector.
+        glViewport(0, 0, width, height);
+        gluPerspective(fovy, aspect, zNear, zFar);
+        glMatrixMode(GL_MODELVIEW);
+        glLoadIdentity();
+        gluLookAt(eyeX, eyeY, eyeZ, eyeX + lookX, eyeY + lookY, eyeZ + lookZ, upX, upY, upZ);
+    }
+
+    /// <summary>
+    /// Moves the eye along the look vector by units. Camera type 0 keeps eyeY fixed, so it walks on
+    /// the ground plane. Type 1 also follows lookY.
+    /// </summary>
+    public static void walk(float units)
+    {
+        // Once yaw has set lookX and lookZ, their horizontal length is 1. In type 0 a step of 5
+        // then moves exactly 5 units.
+        eyeX = eyeX + lookX * units;
+        if(cameraType == 1)
+        {
+            eyeY = eyeY + lookY * units;
+        }
+            
+        eyeZ = eyeZ + lookZ * units;
+    }
+
+    //Problem 4
+    public static void fly(float units)
+    {
+        // Only camera type 1 moves along the up vector. Type 0 ignores the call.
+        if(cameraType == 1)
+        {
+            eyeX = eyeX + upX * units;
+            eyeY = eyeY + upY * units;
+            eyeZ = eyeZ + upZ * units;
+        }
+    }
+
+    //Problem 5
+    public static void pitch(float units)
+    {
+        // lookY changes linearly, not by rotating the look vector. A units value of 5 adds 0.05.
+        lookY = (float)(lookY + 0.01 * units);
+    }
+
+    //Problem 6
+    public static void yaw(float angle)
+    {
+        // Overwrites lookX and lookZ rather than adding to them, so angle must be the total
+        // heading. Angle 0 faces -Z, and angle pi/2 gives lookX = 1, lookZ = 0. lookY is left as
+        // it is.
+        lookX = sin(angle);
+        lookZ = -cos(angle);
+    }
+
+    /// <summary>
+    /// Each key sets a rate that stays in effect until keyboardUp clears it. 'w' and 's' share
+    /// walkDelta, so releasing either one stops walking.
+    /// </summary>
+    public static void keyboard(byte key, int x, int y)
+    {
+        if (key == KEY_ESC)
+        {
+            // Escape ends the process with status 1.
+            exit(1);
+        }
+
+        if(key == '1')
+        {
+            cameraType = 0;
+        }
+
+        if(key == '2')
+        {
+            cameraType = 1;
+        }
+
+        if (key == 'w')
+        {
+            walkDelta = 5;
+        }
+
+        if (key == 'r')
+        {
+            pitchDelta = 5;
+        }
+
+        if (key == 'a')
+        {
+            yawDelta = -.05f;
+        }
+
+        if (key == 's')
+        {
+            walkDelta = -5;
+        }
+
+        if (key == 'd')
+        {
+            yawDelta = .05f;
+        }
+
+        if (key == 'f')
+        {
+            pitchDelta = -5;
+        }
+
+        if (key == ' ')
+        {
+            flyDelta = 5;
+        }
+
+
+        //zoom
+
+        if (key == 'z' && fovy < 179)
+        {
+            fovy += 2;
+            reshape(width, height);
+        }
+
+        if (key == 'x' && fovy > 1)
+        {
+            fovy -= 2;
+            reshape(width, height);
+        }
+
+        // Every key event redraws, so state changes show at once.
+        display();
+    }
+
+    /// <summary>
+    /// Clears the rate that keyboard set for the same key. Keys with no rate are ignored here.
+    /// </summary>
+    public static void keyboardUp(byte key, int x, int y)
+    {
+        if (key == 'w')
+        {
+            walkDelta = 0;
+        }
+
+        if (key == 'r')
+        {
+            pitchDelta = 0;
+        }
+
+        if (key == 'a')
+        {
+            yawDelta = 0;
+        }
+
+        if (key == 's')
+        {
+            walkDelta = 0;
+        }
+
+        if (key == 'd')
+        {
+            yawDelta = 0;
+        }
+
+        if (key == 'f')
+        {
+            pitchDelta = 0;
+        }
+
+        if (key == ' ')
+        {
+            flyDelta = 0;
+        }
+
+        display();
+    }
+
+    /// <summary>
+    /// Only the down-arrow release is handled, and it clears flyDelta.
+    /// </summary>
+    public static void specialUp(int key, int x, int y)
+    {
+        if (key == KEY_DOWN)
+        {
+            flyDelta = 0;
+        }
+        display();
+    }
+
+    /// <summary>
+    /// Only presses toggle the flags, so one click flips wireframe or billboard once. Releases
+    /// change nothing.
+    /// </summary>
+    public static void mouse(int button, int state, int x, int y)
+    {
+        if (button == GLUT_LEFT_BUTTON && state == GLUT_DOWN)
+        {
+            if (wireframe)
+            {
+                wireframe = false;
+            }
+            else
+            {
+                wireframe = true;
+            }
+        }
+
+        if (button == GLUT_RIGHT_BUTTON && state == GLUT_DOWN)
+        {
+            if (billboard)
+            {
+                billboard = false;
+            }
+            else
+            {
+                billboard = true;
+            }
+        }
+        display();
+    }
+
+    /// <summary>
+    /// Copies a single byte.
+    /// </summary>
+    public static unsafe void dd(sbyte* _Left, sbyte* _Right)
+    {
+        {
+            * _Left = *_Right;
+        }
+    }
+
+    /// <summary>
+    /// memcpy needs source and destination that do not overlap. Use df when they might.
+    /// </summary>
+    public static unsafe sbyte* de(sbyte* _First1, sbyte* _First2, uint _Count)
+    {
+        void* result = memcpy(_First1, _First2, _Count);
+        return (sbyte*)result;
+    }
+
+    /// <summary>
+    /// memmove allows overlap, which the erase in eb and ef depends on.
+    /// </summary>
+    public static unsafe sbyte* df(sbyte* _First1, sbyte* _First2, uint _Count)
+    {
+        void* result = memmove(_First1, _First2, _Count);
+        return (sbyte*)result;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.l* dg(std.l* __targetEBP, std.l* __unnamed000)
+    {
+        return (__targetEBP);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std._DebugHeapString* dh(std._DebugHeapString* __targetEBP,
+        std._DebugHeapString* _Right)
+    {
+        dp((std.ab*)__targetEBP, (std.ab*)_Right);
+        return (__targetEBP);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std._Timevec* di(std._Timevec* __targetEBP,
+        std._Timevec* _Right)
+    {
+        dj(__targetEBP, _Right);
+        return (__targetEBP);
+    }
+
+    /// <summary>
+    /// Moves the int from _Right into the target and writes 0 into _Right, so afterwards only the
+    /// target holds the value.
+    /// </summary>
+    public static unsafe std._Timevec* dj(std._Timevec* __targetEBP,
+        std._Timevec* _Right)
+    {
+        (*(int*)__targetEBP) = (*(int*)_Right);
+        (*(int*)_Right) = (0);
+        std._Timevec* result;
+        result = __targetEBP;
+        return result;
+    }
+
+    /// <summary>
+    /// Copies the leading int from _Right into the target, then passes that value to dk.
+    /// </summary>
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.locale* dl(std.locale* __targetEBP,
+        std.locale* _Right)
+    {
+        (*(int*)__targetEBP) = (*(int*)_Right);
+        dk((*(int*)__targetEBP));
+        return (__targetEBP);
+    }
+
+    /// <summary>
+    /// Returns the int at offset 20 as unsigned. ds, eb and ed use it as the length. eg is the same
+    /// read.
+    /// </summary>
+    public static unsafe uint dn(std.m* __targetEBP)
+    {
+        int result;
+        {
+            result = *(int*)((byte*)__targetEBP + 20);
+        }
+        return (uint)result;
+    }
+
+    /// <summary>
+    /// Releases any heap block with no bytes kept, and leaves the string empty and inline.
+    /// </summary>
+    public static unsafe void dq(std.ab* __targetEBP)
+    {
+        dy(__targetEBP, true, 0);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.aa* dr(std.aa* __targetEBP, std.aa* _Right)
+    {
+        dw((std.u*)__targetEBP, (std.u*)_Right);
+        return (__targetEBP);
+    }
+
+    public static unsafe std.m* ds(std.m* __targetEBP,
+    std.m* _Right, uint _Roff, uint _Count)
+    {
+        // _Roff past the end goes to ev before _Num is computed. Without that check the unsigned
+        // subtraction below would wrap to a huge count.
+        if (dn(_Right) < _Roff)
+        {
+            ev((std._String_base*)__targetEBP);
+        }
+        // _Num is the count clamped to what remains after _Roff. For example, length 10, _Roff 3
+        // and _Count 100 give 7.
+        uint _Num = dn(_Right) - _Roff;
+        if (_Count < _Num)
+        {
+            _Num = _Count;
+        }
+
+        // Assigning a range of a string to itself. The tail after _Roff+_Num is erased first, then
+        // the first _Roff bytes. Erasing the head first would shift the tail and make _Roff+_Num
+        // point at the wrong place.
+        if (__targetEBP == _Right)
+        {
+            eb(__targetEBP, (_Roff + _Num), bi);
+            eb(__targetEBP, (0), _Roff);
+        }
+        else if (ed(__targetEBP, (_Num), false))
+        {
+            de(ey(__targetEBP),
+                                                     (sbyte*)((byte*)du(_Right) + (int)_Roff), _Num);
+            ec(__targetEBP, _Num);
+        }
+        return __targetEBP;
+    }
+
+    public static unsafe void dt(std.m* __targetEBP,
+                [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
+    {
+        if (_Built && 16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+        {
+            sbyte* _Ptr;
+            _Ptr = (sbyte*)(*(int*)((byte*)__targetEBP + 4));
+            if (0u < _Newsize)
+            {
+                de(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
+            }
+            ee((std.u*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+        }
+        (*(int*)((byte*)__targetEBP + 24)) = 15;
+        ec(__targetEBP, _Newsize);
+    }
+
+    /// <summary>
+    /// Data pointer rule, shared with dz, ey and ez: if the value at offset 24 is 16 or more, the
+    /// int at offset 4 is a pointer to the data. Otherwise the data lies inline starting at offset
+    /// 4.
+    /// </summary>
+    public static unsafe sbyte* du(std.m* __targetEBP)
+    {
+        void* result;
+        {
+            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            {
+                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+            }
+            else
+            {
+                result = (void*)((byte*)__targetEBP + 4);
+            }
+        }
+        return (sbyte*)result;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.ah* dv(std.ah* __targetEBP, std.u* _Al)
+    {
+        dw((std.u*)__targetEBP, (std.u*)_Al);
+        return (__targetEBP);
+    }
+
+    /// <summary>
+    /// Returns the target unchanged and ignores the second argument. dg, dr, dv and ea reduce to
+    /// this.
+    /// </summary>
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.u* dw(std.u* __targetEBP, std.u* __unnamed000)
+    {
+        return (__targetEBP);
+    }
+
+    /// <summary>
+    /// Same range assignment as ds, using the eg, ef, ei, ez and eh helpers.
+    /// </summary>
+    public static unsafe std.ab* dx(std.ab* __targetEBP,
+        std.ab* _Right, uint _Roff, uint _Count)
+    {
+        if (eg(_Right) < _Roff)
+        {
+            ev((std._String_base*)__targetEBP);
+        }
+        uint _Num;
+        _Num = eg(_Right) - _Roff;
+        if (_Count < _Num)
+        {
+            _Num = _Count;
+        }
+
+        if (__targetEBP == _Right)
+        {
+            ef(__targetEBP, (_Roff + _Num), cg);
+            ef(__targetEBP, (0), _Roff);
+        }
+        else if (ei(__targetEBP, (_Num), false))
+        {
+            de(ez(__targetEBP),
+                                                     (sbyte*)((byte*)dz(_Right) + (int)_Roff), _Num);
+            eh(__targetEBP, _Num);
+        }
+        return __targetEBP;
+    }
+
+    /// <summary>
+    /// Same as dt, but the heap block is released through ej. When _Built is false nothing is
+    /// released, and offset 24 is still set to 15 and the length to _Newsize.
+    /// </summary>
+    public static unsafe void dy(std.ab* __targetEBP,
+        [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
+    {
+        if (!_Built)
+        {
+        }
+        else if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+        {
+            sbyte* _Ptr;
+            _Ptr = (sbyte*)(*(int*)((byte*)__targetEBP + 4));
+            if (0u < _Newsize)
+            {
+                de(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
+            }
+            ej((std.aa*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+        }
+        (*(int*)((byte*)__targetEBP + 24)) = (int)(15u);
+        eh(__targetEBP, _Newsize);
+    }
+
+    public static unsafe sbyte* dz(std.ab* __targetEBP)
+    {
+        void* result;
+        {
+            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            {
+                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+            }
+            else
+            {
+                result = (void*)((byte*)__targetEBP + 4);
+            }
+        }
+        return (sbyte*)result;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.ai* ea(std.ai* __targetEBP,
+        std.aa* _Al)
+    {
+        dr((std.aa*)__targetEBP, (std.aa*)_Al);
+        return (__targetEBP);
+    }
+
+    /// <summary>
+    /// Erases _Count bytes at _Off, clamped to the bytes left after _Off. memmove is used because
+    /// the source and destination overlap. For example, length 10, _Off 2 and _Count 3 move the 5
+    /// bytes from index 5 to index 2, and the new length is 7.
+    /// </summary>
+    public static unsafe std.m* eb(std.m* __targetEBP,
+        uint _Off, uint _Count)
+    {
+        if ((dn(__targetEBP)) < _Off)
+        {
+            ev((std._String_base*)__targetEBP);
+        }
+
+        if (((dn(__targetEBP)) - _Off) < _Count)
+        {
+            _Count = (dn(__targetEBP)) - _Off;
+        }
+
+        if (0u < _Count)
+        {
+            df(((sbyte*)((byte*)ey(__targetEBP) + (int)_Off)),
+                                                         ((sbyte*)((byte*)ey(__targetEBP) + (int)_Off) +
+                                                         (int)_Count),
+                                                               ((uint)(*(int*)((byte*)__targetEBP + 20))) - _Off - _Count);
+            uint _Newsize;
+            _Newsize = (dn(__targetEBP)) - _Count;
+            ec(__targetEBP, _Newsize);
+        }
+
+        return __targetEBP;
+    }
+
+    /// <summary>
+    /// Makes room for _Newsize bytes. A size above ek goes to ew. A size above the value at offset
+    /// 24 grows the storage through el and keeps the current length. Otherwise, with _Trim and a
+    /// size under 16, the data goes back inline, keeping the smaller of _Newsize and the length. A
+    /// size of 0 only sets the length to 0.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool ed(std.m* __targetEBP,
+        uint _Newsize,
+        [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
+    {
+        if (ek(__targetEBP) < _Newsize)
+        {
+            ew((std._String_base*)__targetEBP);
+        }
+        if ((uint)(*(int*)((byte*)__targetEBP + 24)) < _Newsize)
+        {
+            el(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
+        }
+        else if (_Trim && _Newsize < 16u)
+        {
+            uint _Bufsize;
+            if (_Newsize < (dn(__targetEBP)))
+            {
+                _Bufsize = _Newsize;
+            }
+            else
+            {
+                _Bufsize = (dn(__targetEBP));
+            }
+            dt(__targetEBP, true, _Bufsize);
+        }
+        else if (_Newsize == 0u)
+        {
+            ec(__targetEBP, (0));
+        }
+        // Returns true only for a nonzero size, so callers copy only when there is something to
+        // copy.
+        byte result;
+        if (0u < _Newsize)
+        {
+            result = (byte)1;
+        }
+        else
+        {
+            result = 0;
+        }
+        return (bool)(result != 0);
+    }
+
+    public static unsafe sbyte* ey(std.m* __targetEBP)
+    {
+        void* result;
+        {
+            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            {
+                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+            }
+            else
+            {
+                result = (void*)((byte*)__targetEBP + 4);
+            }
+        }
+        return (sbyte*)result;
+    }
+
+    /// <summary>
+    /// Releases _Ptr through delete. The size argument is ignored.
+    /// </summary>
+    public static unsafe void ee(std.u* __targetEBP,
+        sbyte* _Ptr, uint __unnamed001)
+    {
+        {
+            delete(_Ptr);
+        }
+    }
+
+    /// <summary>
+    /// Same erase as eb, for the other pointer type. The range check reads offset 20 directly,
+    /// which is the same value eg returns.
+    /// </summary>
+    public static unsafe std.ab* ef(std.ab* __targetEBP,
+        uint _Off, uint _Count)
+    {
+        if ((uint)(*(int*)((byte*)__targetEBP + 20)) < _Off)
+        {
+            ev((std._String_base*)__targetEBP);
+        }
+
+        if (((eg(__targetEBP)) - _Off) < _Count)
+        {
+            _Count = (eg(__targetEBP)) - _Off;
+        }
+
+        if (0u < _Count)
+        {
+            df(((sbyte*)((byte*)ez(__targetEBP) + (int)_Off)),
+                                                         ((sbyte*)((byte*)ez(__targetEBP) + (int)_Off) +
+                                                         (int)_Count),
+                                                               (uint)(*(int*)((byte*)__targetEBP + 20)) -
+                                                               _Off -
+                                                               _Count);
+            uint _Newsize;
+            _Newsize = (eg(__targetEBP)) - _Count;
+            eh(__targetEBP, _Newsize);
+        }
+
+        return __targetEBP;
+    }
+
+    public static unsafe uint eg(std.ab* __targetEBP)
+    {
+        int result;
+        {
+            result = *(int*)((byte*)__targetEBP + 20);
+        }
+        return (uint)result;
+    }
+
+    /// <summary>
+    /// Same as ed, growing through en, trimming through dy and setting the length through eh.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool ei(std.ab* __targetEBP,
+        uint _Newsize,
+        [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
+    {
+        if (em(__targetEBP) < _Newsize)
+        {
+            ew((std._String_base*)__targetEBP);
+        }
+        if ((uint)(*(int*)((byte*)__targetEBP + 24)) < _Newsize)
+        {
+            en(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
+        }
+        else if (_Trim && _Newsize < 16u)
+        {
+            uint _Bufsize;
+            if (_Newsize < ((uint)(*(int*)((byte*)__targetEBP + 20))))
+            {
+                _Bufsize = _Newsize;
+            }
+            else
+            {
+                _Bufsize = (eg(__targetEBP));
+            }
+            dy(__targetEBP, true, _Bufsize);
+        }
+        else if (_Newsize == 0u)
+        {
+            eh(__targetEBP, (0));
+        }
+        byte result;
+        if (0u < _Newsize)
+        {
+            result = (byte)1;
+        }
+        else
+        {
+            result = 0;
+        }
+        return (bool)(result != 0);
+    }
+
+    public static unsafe sbyte* ez(std.ab* __targetEBP)
+    {
+        void* result;
+        {
+            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            {
+                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+            }
+            else
+            {
+                result = (void*)((byte*)__targetEBP + 4);
+            }
+        }
+        return (sbyte*)result;
+    }
+
+    /// <summary>
+    /// Releases _Ptr through er, which calls free.
+    /// </summary>
+    public static unsafe void ej(std.aa* __targetEBP,
+        sbyte* _Ptr, uint __unnamed001)
+    {
+        {
+            er(_Ptr);
+        }
+    }
+
+    /// <summary>
+    /// One less than ep, but never below 1. With ep returning 4294967295, this gives 4294967294.
+    /// </summary>
+    public static unsafe uint ek(std.m* __targetEBP)
+    {
+        uint _Val;
+        _Val = ep((std.u*)__targetEBP);
+        uint result;
+        if (_Val <= 1u)
+        {
+            result = (uint)1;
+        }
+        else
+        {
+            result = (_Val - 1u);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Same limit as ek.
+    /// </summary>
+    public static unsafe uint em(std.ab* __targetEBP)
+    {
+        uint _Val;
+        _Val = ep((std.u*)__targetEBP);
+        uint result;
+        if (_Val <= 1u)
+        {
+            result = (uint)1;
+        }
+        else
+        {
+            result = (_Val - 1u);
+        }
+        return result;
+    }
+
+    public static unsafe sbyte* eo(std.u* __targetEBP, uint _Count)
+    {
+        sbyte* result;
+        result = es(_Count, (sbyte*)(0));
+        return result;
+    }
+
+    /// <summary>
+    /// Returns uint.MaxValue, 4294967295. The floor of 1 applies only if that quotient were 0.
+    /// </summary>
+    public static unsafe uint ep(std.u* __targetEBP)
+    {
+        uint _Max_size = uint.MaxValue / 1u;
+        uint result;
+        if (0u < _Max_size)
+        {
+            result = _Max_size;
+        }
+        else
+        {
+            result = 1u;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// A null pointer is skipped.
+    /// </summary>
+    public static unsafe void er(void* _Ptr)
+    {
+        if (_Ptr != null)
+        {
+            free(_Ptr);
+        }
+    }
+
+    public static unsafe sbyte* es(uint _Count, sbyte* __unnamed001)
+    {
+        void* _Ptr = @new((_Count) * 1u);
+        return ((sbyte*)_Ptr);
+    }
+
+    /// <summary>
+    /// Reads a w by h rectangle whose lower-left corner is at x, y, in OpenGL window coordinates.
+    /// The buffer holds 4 RGBA bytes per pixel, so 640 by 480 needs 1,228,800 bytes.
+    /// </summary>
+    public static unsafe int tgaGrabScreenSeries(sbyte* filename, int x, int y, int w, int h)
+    {
+        byte* data = (byte*)malloc((uint)(w * h * 4));
+        glReadPixels(x, y, w, h, GL_RGBA, GL_UNSIGNED_BYTE, data);
+        // w and h are narrowed to short, so they must stay at or below 32767. The depth of 32
+        // matches the 4 bytes per pixel read above.
+        int foo = tgaSaveSeries(filename, (short)w, (short)h, 32, data);
+        return (foo);
+    }
+
+    /// <summary>
+    /// A null info is skipped. The block pointer stored at offset 12 is read and freed before info
+    /// itself, because reading it after freeing info would read released memory.
+    /// </summary>
+    public static unsafe void tgaDestroy(tgaInfo* info)
+    {
+        // Free image data
+        if (info != null)
+        {
+            free((void*)(*(int*)((byte*)info + 12)));
+            free((void*)info);
+        }
+    }
+}
