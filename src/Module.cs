@@ -3,129 +3,125 @@ unsafe partial class Module
     //
     // Exports
     //
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glRotatef(float p0, float p1, float p2, float p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern double acos(double p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern double sqrt(double p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int rand();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern double log(double p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern double cos(double p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glVertex3f(float p0, float p1, float p2);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glColor3f(float p0, float p1, float p2);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glBegin(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glEnd();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGLU.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void gluLookAt(double p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGLU.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void gluPerspective(double p0, double p1, double p2, double p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glViewport(int p0, int p1, int p2, int p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glLoadIdentity();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glMatrixMode(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void glTexImage2D(uint p0, int p1, int p2, int p3, int p4, int p5, uint p6, uint p7, void* p8);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glTexParameteri(uint p0, uint p1, int p2);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glBindTexture(uint p0, uint p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void glGenTextures(int p0, uint* p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glEnable(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern double sin(double p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glutSwapBuffers();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glDisable(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glPopMatrix();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glTexCoord2f(float p0, float p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glTranslatef(float p0, float p1, float p2);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glPushMatrix();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glAlphaFunc(uint p0, float p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glBlendFunc(uint p0, uint p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glClear(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void exit(int p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glutMainLoop();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int time(int* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void srand(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glClearColor(float p0, float p1, float p2, float p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glutInitWindowSize(int p0, int p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glutInitWindowPosition(int p0, int p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glutInitDisplayMode(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void et(std._Lockit* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity, System.Runtime.CompilerServices.SpecialName]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity, System.Runtime.CompilerServices.SpecialName]
     public static extern unsafe std._Lockit* eu(std._Lockit* p0, int p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void ev(std._String_base* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void ew(std._String_base* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libstdc++.so.6", EntryPoint = "_ZdlPv"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxDetectRethrow(void* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* ex(uint p0, std._DebugHeapTag_t* p1, sbyte* p2, int p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void free(void* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libstdc++.so.6", EntryPoint = "_Znwm"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* @new(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint fread(void* p0, uint p1, uint p2, _iobuf* p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int fclose(_iobuf* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe _iobuf* fopen(sbyte* p0, sbyte* p1);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* malloc(uint p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void glReadPixels(int p0, int p1, int p2, int p3, uint p4, uint p5, void* p6);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint strlen(sbyte* p0);
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();
 
     //
@@ -154,13 +150,13 @@ unsafe partial class Module
 
     public static float acosf(float _X)
     {
-        var _Result = (float)acos(_X);
+        var _Result = (float)acos((double)_X);
         return _Result;
     }
 
     public static float sqrtf(float _X)
     {
-        var _Result = (float)sqrt(_X);
+        var _Result = (float)sqrt((double)_X);
         return _Result;
     }
 
@@ -190,19 +186,19 @@ unsafe partial class Module
 
     public static float cosf(float _X)
     {
-        var _Result = (float)cos(_X);
+        var _Result = (float)cos((double)_X);
         return _Result;
     }
 
     public static float logf(float _X)
     {
-        var _Result = (float)log(_X);
+        var _Result = (float)log((double)_X);
         return _Result;
     }
 
     public static float sinf(float _X)
     {
-        var _Result = (float)sin(_X);
+        var _Result = (float)sin((double)_X);
         return _Result;
     }
 
@@ -394,6 +390,16 @@ unsafe partial class Module
             reshape(width, height);
         }
 
+        // The shown frame is drawn again into the back buffer and read from there.
+        if (key == 'p')
+        {
+            drawScene();
+            fixed (byte* name = "screen\0"u8)
+            {
+                tgaGrabScreenSeries((sbyte*)name, 0, 0, width, height);
+            }
+        }
+
         // Every key event redraws, so state changes show at once.
         display();
     }
@@ -550,14 +556,14 @@ unsafe partial class Module
     }
 
     /// <summary>
-    /// Copies the leading int from _Right into the target, then passes that value to dk.
+    /// Copies the leading pointer from _Right into the target, then passes that value to dk.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe std.locale* dl(std.locale* __targetEBP,
         std.locale* _Right)
     {
-        (*(int*)__targetEBP) = (*(int*)_Right);
-        dk((*(int*)__targetEBP));
+        (*(void**)__targetEBP) = (*(void**)_Right);
+        dk((*(void**)__targetEBP));
         return (__targetEBP);
     }
 
@@ -629,7 +635,7 @@ unsafe partial class Module
         if (_Built && 16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
         {
             sbyte* _Ptr;
-            _Ptr = (sbyte*)(*(int*)((byte*)__targetEBP + 4));
+            _Ptr = (sbyte*)(*(void**)((byte*)__targetEBP + 4));
             if (0u < _Newsize)
             {
                 de(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
@@ -642,7 +648,7 @@ unsafe partial class Module
 
     /// <summary>
     /// Data pointer rule, shared with dz, ey and ez: if the value at offset 24 is 16 or more, the
-    /// int at offset 4 is a pointer to the data. Otherwise the data lies inline starting at offset
+    /// pointer at offset 4 points to the data. Otherwise the data lies inline starting at offset
     /// 4.
     /// </summary>
     public static unsafe sbyte* du(std.m* __targetEBP)
@@ -651,7 +657,7 @@ unsafe partial class Module
         {
             if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
             {
-                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)__targetEBP + 4));
             }
             else
             {
@@ -722,7 +728,7 @@ unsafe partial class Module
         else if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
         {
             sbyte* _Ptr;
-            _Ptr = (sbyte*)(*(int*)((byte*)__targetEBP + 4));
+            _Ptr = (sbyte*)(*(void**)((byte*)__targetEBP + 4));
             if (0u < _Newsize)
             {
                 de(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
@@ -739,7 +745,7 @@ unsafe partial class Module
         {
             if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
             {
-                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)__targetEBP + 4));
             }
             else
             {
@@ -845,7 +851,7 @@ unsafe partial class Module
         {
             if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
             {
-                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)__targetEBP + 4));
             }
             else
             {
@@ -959,7 +965,7 @@ unsafe partial class Module
         {
             if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
             {
-                result = (void*)(*(int*)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)__targetEBP + 4));
             }
             else
             {
@@ -1083,7 +1089,7 @@ unsafe partial class Module
         // Free image data
         if (info != null)
         {
-            free((void*)(*(int*)((byte*)info + 12)));
+            free((*(void**)((byte*)info + 12)));
             free((void*)info);
         }
     }

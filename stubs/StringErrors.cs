@@ -1,0 +1,15 @@
+// Stand-in for the MSVC C++ runtime's string error raisers, which Linux has no library for:
+// ev raises out_of_range ("invalid string position") and ew raises length_error ("string too
+// long"). Their callers rely on them not returning, so each throws the matching .NET exception.
+unsafe partial class Module
+{
+    public static unsafe void ev(std._String_base* p0)
+    {
+        throw new System.ArgumentOutOfRangeException(null, "invalid string position");
+    }
+
+    public static unsafe void ew(std._String_base* p0)
+    {
+        throw new System.ArgumentException("string too long");
+    }
+}
