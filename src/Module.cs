@@ -233,7 +233,7 @@ unsafe partial class Module
             x1 = (float)(0.002 * (float)(rand() % 1001) - 1);
             x2 = (float)(0.002 * (float)(rand() % 1001) - 1);
             w = x1 * x1 + x2 * x2;
-        } while (w >= 1);
+        } while (w >= 1 || w == 0);
 
         // Worked example: x1 = 0.3 and x2 = 0.4 give w = 0.25, and the factor is sqrt(2 * 1.386 /
         // 0.25) = 3.33. So y1 = 1.00 and y2 = 1.33.
