@@ -172,7 +172,6 @@ unsafe partial class Module
         return result;
     }
 
-    //Problem 1
     public static unsafe int normalize(float* v)
     {
         // The vector must have nonzero length. A zero vector gives magnitude 0, and every
@@ -220,7 +219,6 @@ unsafe partial class Module
         return result;
     }
 
-    //Problem 2
     public static unsafe void Gaussian(float* y1, float* y2)
     {
         // Polar method for normal deviates. A point is picked in the square from -1 to 1 and kept
@@ -242,7 +240,6 @@ unsafe partial class Module
         *y2 = x2 * w;
     }
 
-    //Problem 3
     public static void reshape(int w1, int h1)
     {
 
@@ -289,7 +286,6 @@ unsafe partial class Module
         eyeZ = eyeZ + lookZ * units;
     }
 
-    //Problem 4
     public static void fly(float units)
     {
         // Only camera type 1 moves along the up vector. Type 0 ignores the call.
@@ -301,14 +297,12 @@ unsafe partial class Module
         }
     }
 
-    //Problem 5
     public static void pitch(float units)
     {
         // lookY changes linearly, not by rotating the look vector. A units value of 5 adds 0.05.
         lookY = (float)(lookY + 0.01 * units);
     }
 
-    //Problem 6
     public static void yaw(float angle)
     {
         // Overwrites lookX and lookZ rather than adding to them, so angle must be the total

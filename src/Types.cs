@@ -1,6 +1,5 @@
-// The native types that Module.cs names, declared the way a decompiled file declares them: opaque
-// structs of their 32-bit sizes where only pointers to them are passed around, and fields where
-// the code reads them (the locale's pointer, tgaInfo).
+// The native types that Module.cs names: opaque structs of their 32-bit sizes where only pointers
+// to them are passed around, and fields where the code reads them (the locale's pointer, tgaInfo).
 namespace std
 {
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
