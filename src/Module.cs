@@ -488,7 +488,7 @@ unsafe partial class Module
     /// <summary>
     /// Copies a single byte.
     /// </summary>
-    public static unsafe void dd(sbyte* _Left, sbyte* _Right)
+    public static unsafe void assign(sbyte* _Left, sbyte* _Right)
     {
         {
             * _Left = *_Right;
@@ -496,18 +496,18 @@ unsafe partial class Module
     }
 
     /// <summary>
-    /// memcpy needs source and destination that do not overlap. Use df when they might.
+    /// memcpy needs source and destination that do not overlap. Use move when they might.
     /// </summary>
-    public static unsafe sbyte* de(sbyte* _First1, sbyte* _First2, uint _Count)
+    public static unsafe sbyte* copy(sbyte* _First1, sbyte* _First2, uint _Count)
     {
         void* result = memcpy(_First1, _First2, _Count);
         return (sbyte*)result;
     }
 
     /// <summary>
-    /// memmove allows overlap, which the erase in eb and ef depends on.
+    /// memmove allows overlap, which erase depends on.
     /// </summary>
-    public static unsafe sbyte* df(sbyte* _First1, sbyte* _First2, uint _Count)
+    public static unsafe sbyte* move(sbyte* _First1, sbyte* _First2, uint _Count)
     {
         void* result = memmove(_First1, _First2, _Count);
         return (sbyte*)result;
@@ -520,18 +520,18 @@ unsafe partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._DebugHeapString* dh(std._DebugHeapString* __targetEBP,
+    public static unsafe std._DebugHeapString* _DebugHeapString(std._DebugHeapString* __targetEBP,
         std._DebugHeapString* _Right)
     {
-        dp((std.ab*)__targetEBP, (std.ab*)_Right);
+        _DebugHeap_basic_string((std.ab*)__targetEBP, (std.ab*)_Right);
         return (__targetEBP);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._Timevec* di(std._Timevec* __targetEBP,
+    public static unsafe std._Timevec* _Timevec(std._Timevec* __targetEBP,
         std._Timevec* _Right)
     {
-        dj(__targetEBP, _Right);
+        op_Assign(__targetEBP, _Right);
         return (__targetEBP);
     }
 
@@ -539,7 +539,7 @@ unsafe partial class Module
     /// Moves the int from _Right into the target and writes 0 into _Right, so afterwards only the
     /// target holds the value.
     /// </summary>
-    public static unsafe std._Timevec* dj(std._Timevec* __targetEBP,
+    public static unsafe std._Timevec* op_Assign(std._Timevec* __targetEBP,
         std._Timevec* _Right)
     {
         (*(int*)__targetEBP) = (*(int*)_Right);
@@ -550,22 +550,22 @@ unsafe partial class Module
     }
 
     /// <summary>
-    /// Copies the leading pointer from _Right into the target, then passes that value to dk.
+    /// Copies the leading pointer from _Right into the target, then passes that value to _Incref.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.locale* dl(std.locale* __targetEBP,
+    public static unsafe std.locale* locale(std.locale* __targetEBP,
         std.locale* _Right)
     {
         (*(void**)__targetEBP) = (*(void**)_Right);
-        dk((*(void**)__targetEBP));
+        _Incref((*(void**)__targetEBP));
         return (__targetEBP);
     }
 
     /// <summary>
-    /// Returns the int at offset 20 as unsigned. ds, eb and ed use it as the length. eg is the same
-    /// read.
+    /// Returns the int at offset 20 as unsigned. assign, erase and _Grow use it as the length. The
+    /// other type's size is the same read.
     /// </summary>
-    public static unsafe uint dn(std.m* __targetEBP)
+    public static unsafe uint size(std.m* __targetEBP)
     {
         int result;
         {
@@ -577,30 +577,30 @@ unsafe partial class Module
     /// <summary>
     /// Releases any heap block with no bytes kept, and leaves the string empty and inline.
     /// </summary>
-    public static unsafe void dq(std.ab* __targetEBP)
+    public static unsafe void destroy(std.ab* __targetEBP)
     {
-        dy(__targetEBP, true, 0);
+        _Tidy(__targetEBP, true, 0);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.aa* dr(std.aa* __targetEBP, std.aa* _Right)
+    public static unsafe std.aa* _DebugHeapAllocator(std.aa* __targetEBP, std.aa* _Right)
     {
-        dw((std.u*)__targetEBP, (std.u*)_Right);
+        allocator((std.u*)__targetEBP, (std.u*)_Right);
         return (__targetEBP);
     }
 
-    public static unsafe std.m* ds(std.m* __targetEBP,
+    public static unsafe std.m* assign(std.m* __targetEBP,
     std.m* _Right, uint _Roff, uint _Count)
     {
-        // _Roff past the end goes to ev before _Num is computed. Without that check the unsigned
+        // _Roff past the end goes to _Xran before _Num is computed. Without that check the unsigned
         // subtraction below would wrap to a huge count.
-        if (dn(_Right) < _Roff)
+        if (size(_Right) < _Roff)
         {
-            ev((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)__targetEBP);
         }
         // _Num is the count clamped to what remains after _Roff. For example, length 10, _Roff 3
         // and _Count 100 give 7.
-        uint _Num = dn(_Right) - _Roff;
+        uint _Num = size(_Right) - _Roff;
         if (_Count < _Num)
         {
             _Num = _Count;
@@ -611,19 +611,19 @@ unsafe partial class Module
         // point at the wrong place.
         if (__targetEBP == _Right)
         {
-            eb(__targetEBP, (_Roff + _Num), bi);
-            eb(__targetEBP, (0), _Roff);
+            erase(__targetEBP, (_Roff + _Num), npos);
+            erase(__targetEBP, (0), _Roff);
         }
-        else if (ed(__targetEBP, (_Num), false))
+        else if (_Grow(__targetEBP, (_Num), false))
         {
-            de(ey(__targetEBP),
-                                                     (sbyte*)((byte*)du(_Right) + (int)_Roff), _Num);
-            ec(__targetEBP, _Num);
+            copy(_Myptr(__targetEBP),
+                                                     (sbyte*)((byte*)c_str(_Right) + (int)_Roff), _Num);
+            _Eos(__targetEBP, _Num);
         }
         return __targetEBP;
     }
 
-    public static unsafe void dt(std.m* __targetEBP,
+    public static unsafe void _Tidy(std.m* __targetEBP,
                 [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (_Built && 16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
@@ -632,20 +632,20 @@ unsafe partial class Module
             _Ptr = (sbyte*)(*(void**)((byte*)__targetEBP + 4));
             if (0u < _Newsize)
             {
-                de(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
+                copy(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
             }
-            ee((std.u*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+            deallocate((std.u*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
         }
         (*(int*)((byte*)__targetEBP + 24)) = 15;
-        ec(__targetEBP, _Newsize);
+        _Eos(__targetEBP, _Newsize);
     }
 
     /// <summary>
-    /// Data pointer rule, shared with dz, ey and ez: if the value at offset 24 is 16 or more, the
+    /// Data pointer rule of every c_str and _Myptr: if the value at offset 24 is 16 or more, the
     /// pointer at offset 4 points to the data. Otherwise the data lies inline starting at offset
     /// 4.
     /// </summary>
-    public static unsafe sbyte* du(std.m* __targetEBP)
+    public static unsafe sbyte* c_str(std.m* __targetEBP)
     {
         void* result;
         {
@@ -662,34 +662,35 @@ unsafe partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ah* dv(std.ah* __targetEBP, std.u* _Al)
+    public static unsafe std.ah* _String_val(std.ah* __targetEBP, std.u* _Al)
     {
-        dw((std.u*)__targetEBP, (std.u*)_Al);
+        allocator((std.u*)__targetEBP, (std.u*)_Al);
         return (__targetEBP);
     }
 
     /// <summary>
-    /// Returns the target unchanged and ignores the second argument. dg, dr, dv and ea reduce to
+    /// Returns the target unchanged and ignores the second argument. dg, _DebugHeapAllocator,
+    /// _String_val and _DebugHeap_String_val reduce to
     /// this.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.u* dw(std.u* __targetEBP, std.u* __unnamed000)
+    public static unsafe std.u* allocator(std.u* __targetEBP, std.u* __unnamed000)
     {
         return (__targetEBP);
     }
 
     /// <summary>
-    /// Same range assignment as ds, using the eg, ef, ei, ez and eh helpers.
+    /// Same range assignment as assign, using the size, erase, _Grow, _Myptr and _Eos helpers.
     /// </summary>
-    public static unsafe std.ab* dx(std.ab* __targetEBP,
+    public static unsafe std.ab* assign(std.ab* __targetEBP,
         std.ab* _Right, uint _Roff, uint _Count)
     {
-        if (eg(_Right) < _Roff)
+        if (size(_Right) < _Roff)
         {
-            ev((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)__targetEBP);
         }
         uint _Num;
-        _Num = eg(_Right) - _Roff;
+        _Num = size(_Right) - _Roff;
         if (_Count < _Num)
         {
             _Num = _Count;
@@ -697,23 +698,23 @@ unsafe partial class Module
 
         if (__targetEBP == _Right)
         {
-            ef(__targetEBP, (_Roff + _Num), cg);
-            ef(__targetEBP, (0), _Roff);
+            erase(__targetEBP, (_Roff + _Num), npos);
+            erase(__targetEBP, (0), _Roff);
         }
-        else if (ei(__targetEBP, (_Num), false))
+        else if (_Grow(__targetEBP, (_Num), false))
         {
-            de(ez(__targetEBP),
-                                                     (sbyte*)((byte*)dz(_Right) + (int)_Roff), _Num);
-            eh(__targetEBP, _Num);
+            copy(_Myptr(__targetEBP),
+                                                     (sbyte*)((byte*)c_str(_Right) + (int)_Roff), _Num);
+            _Eos(__targetEBP, _Num);
         }
         return __targetEBP;
     }
 
     /// <summary>
-    /// Same as dt, but the heap block is released through ej. When _Built is false nothing is
+    /// Same as _Tidy, but the heap block is released through deallocate. When _Built is false nothing is
     /// released, and offset 24 is still set to 15 and the length to _Newsize.
     /// </summary>
-    public static unsafe void dy(std.ab* __targetEBP,
+    public static unsafe void _Tidy(std.ab* __targetEBP,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (!_Built)
@@ -725,15 +726,15 @@ unsafe partial class Module
             _Ptr = (sbyte*)(*(void**)((byte*)__targetEBP + 4));
             if (0u < _Newsize)
             {
-                de(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
+                copy(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
             }
-            ej((std.aa*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+            deallocate((std.aa*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
         }
         (*(int*)((byte*)__targetEBP + 24)) = (int)(15u);
-        eh(__targetEBP, _Newsize);
+        _Eos(__targetEBP, _Newsize);
     }
 
-    public static unsafe sbyte* dz(std.ab* __targetEBP)
+    public static unsafe sbyte* c_str(std.ab* __targetEBP)
     {
         void* result;
         {
@@ -750,10 +751,10 @@ unsafe partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ai* ea(std.ai* __targetEBP,
+    public static unsafe std.ai* _DebugHeap_String_val(std.ai* __targetEBP,
         std.aa* _Al)
     {
-        dr((std.aa*)__targetEBP, (std.aa*)_Al);
+        _DebugHeapAllocator((std.aa*)__targetEBP, (std.aa*)_Al);
         return (__targetEBP);
     }
 
@@ -762,68 +763,68 @@ unsafe partial class Module
     /// the source and destination overlap. For example, length 10, _Off 2 and _Count 3 move the 5
     /// bytes from index 5 to index 2, and the new length is 7.
     /// </summary>
-    public static unsafe std.m* eb(std.m* __targetEBP,
+    public static unsafe std.m* erase(std.m* __targetEBP,
         uint _Off, uint _Count)
     {
-        if ((dn(__targetEBP)) < _Off)
+        if ((size(__targetEBP)) < _Off)
         {
-            ev((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)__targetEBP);
         }
 
-        if (((dn(__targetEBP)) - _Off) < _Count)
+        if (((size(__targetEBP)) - _Off) < _Count)
         {
-            _Count = (dn(__targetEBP)) - _Off;
+            _Count = (size(__targetEBP)) - _Off;
         }
 
         if (0u < _Count)
         {
-            df(((sbyte*)((byte*)ey(__targetEBP) + (int)_Off)),
-                                                         ((sbyte*)((byte*)ey(__targetEBP) + (int)_Off) +
+            move(((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off)),
+                                                         ((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off) +
                                                          (int)_Count),
                                                                ((uint)(*(int*)((byte*)__targetEBP + 20))) - _Off - _Count);
             uint _Newsize;
-            _Newsize = (dn(__targetEBP)) - _Count;
-            ec(__targetEBP, _Newsize);
+            _Newsize = (size(__targetEBP)) - _Count;
+            _Eos(__targetEBP, _Newsize);
         }
 
         return __targetEBP;
     }
 
     /// <summary>
-    /// Makes room for _Newsize bytes. A size above ek goes to ew. A size above the value at offset
-    /// 24 grows the storage through el and keeps the current length. Otherwise, with _Trim and a
+    /// Makes room for _Newsize bytes. A size above max_size goes to _Xlen. A size above the value at offset
+    /// 24 grows the storage through _Copy and keeps the current length. Otherwise, with _Trim and a
     /// size under 16, the data goes back inline, keeping the smaller of _Newsize and the length. A
     /// size of 0 only sets the length to 0.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool ed(std.m* __targetEBP,
+    public static unsafe bool _Grow(std.m* __targetEBP,
         uint _Newsize,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
-        if (ek(__targetEBP) < _Newsize)
+        if (max_size(__targetEBP) < _Newsize)
         {
-            ew((std._String_base*)__targetEBP);
+            _Xlen((std._String_base*)__targetEBP);
         }
         if ((uint)(*(int*)((byte*)__targetEBP + 24)) < _Newsize)
         {
-            el(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
+            _Copy(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
         }
         else if (_Trim && _Newsize < 16u)
         {
             uint _Bufsize;
-            if (_Newsize < (dn(__targetEBP)))
+            if (_Newsize < (size(__targetEBP)))
             {
                 _Bufsize = _Newsize;
             }
             else
             {
-                _Bufsize = (dn(__targetEBP));
+                _Bufsize = (size(__targetEBP));
             }
-            dt(__targetEBP, true, _Bufsize);
+            _Tidy(__targetEBP, true, _Bufsize);
         }
         else if (_Newsize == 0u)
         {
-            ec(__targetEBP, (0));
+            _Eos(__targetEBP, (0));
         }
         // Returns true only for a nonzero size, so callers copy only when there is something to
         // copy.
@@ -839,7 +840,7 @@ unsafe partial class Module
         return (bool)(result != 0);
     }
 
-    public static unsafe sbyte* ey(std.m* __targetEBP)
+    public static unsafe sbyte* _Myptr(std.m* __targetEBP)
     {
         void* result;
         {
@@ -858,7 +859,7 @@ unsafe partial class Module
     /// <summary>
     /// Releases _Ptr through delete. The size argument is ignored.
     /// </summary>
-    public static unsafe void ee(std.u* __targetEBP,
+    public static unsafe void deallocate(std.u* __targetEBP,
         sbyte* _Ptr, uint __unnamed001)
     {
         {
@@ -867,39 +868,39 @@ unsafe partial class Module
     }
 
     /// <summary>
-    /// Same erase as eb, for the other pointer type. The range check reads offset 20 directly,
-    /// which is the same value eg returns.
+    /// The same erase, for the other pointer type. The range check reads offset 20 directly,
+    /// which is the same value size returns.
     /// </summary>
-    public static unsafe std.ab* ef(std.ab* __targetEBP,
+    public static unsafe std.ab* erase(std.ab* __targetEBP,
         uint _Off, uint _Count)
     {
         if ((uint)(*(int*)((byte*)__targetEBP + 20)) < _Off)
         {
-            ev((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)__targetEBP);
         }
 
-        if (((eg(__targetEBP)) - _Off) < _Count)
+        if (((size(__targetEBP)) - _Off) < _Count)
         {
-            _Count = (eg(__targetEBP)) - _Off;
+            _Count = (size(__targetEBP)) - _Off;
         }
 
         if (0u < _Count)
         {
-            df(((sbyte*)((byte*)ez(__targetEBP) + (int)_Off)),
-                                                         ((sbyte*)((byte*)ez(__targetEBP) + (int)_Off) +
+            move(((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off)),
+                                                         ((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off) +
                                                          (int)_Count),
                                                                (uint)(*(int*)((byte*)__targetEBP + 20)) -
                                                                _Off -
                                                                _Count);
             uint _Newsize;
-            _Newsize = (eg(__targetEBP)) - _Count;
-            eh(__targetEBP, _Newsize);
+            _Newsize = (size(__targetEBP)) - _Count;
+            _Eos(__targetEBP, _Newsize);
         }
 
         return __targetEBP;
     }
 
-    public static unsafe uint eg(std.ab* __targetEBP)
+    public static unsafe uint size(std.ab* __targetEBP)
     {
         int result;
         {
@@ -909,20 +910,20 @@ unsafe partial class Module
     }
 
     /// <summary>
-    /// Same as ed, growing through en, trimming through dy and setting the length through eh.
+    /// Same as _Grow, growing through _Copy, trimming through _Tidy and setting the length through _Eos.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool ei(std.ab* __targetEBP,
+    public static unsafe bool _Grow(std.ab* __targetEBP,
         uint _Newsize,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
-        if (em(__targetEBP) < _Newsize)
+        if (max_size(__targetEBP) < _Newsize)
         {
-            ew((std._String_base*)__targetEBP);
+            _Xlen((std._String_base*)__targetEBP);
         }
         if ((uint)(*(int*)((byte*)__targetEBP + 24)) < _Newsize)
         {
-            en(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
+            _Copy(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
         }
         else if (_Trim && _Newsize < 16u)
         {
@@ -933,13 +934,13 @@ unsafe partial class Module
             }
             else
             {
-                _Bufsize = (eg(__targetEBP));
+                _Bufsize = (size(__targetEBP));
             }
-            dy(__targetEBP, true, _Bufsize);
+            _Tidy(__targetEBP, true, _Bufsize);
         }
         else if (_Newsize == 0u)
         {
-            eh(__targetEBP, (0));
+            _Eos(__targetEBP, (0));
         }
         byte result;
         if (0u < _Newsize)
@@ -953,7 +954,7 @@ unsafe partial class Module
         return (bool)(result != 0);
     }
 
-    public static unsafe sbyte* ez(std.ab* __targetEBP)
+    public static unsafe sbyte* _Myptr(std.ab* __targetEBP)
     {
         void* result;
         {
@@ -970,23 +971,23 @@ unsafe partial class Module
     }
 
     /// <summary>
-    /// Releases _Ptr through er, which calls free.
+    /// Releases _Ptr through _DebugHeapDelete, which calls free.
     /// </summary>
-    public static unsafe void ej(std.aa* __targetEBP,
+    public static unsafe void deallocate(std.aa* __targetEBP,
         sbyte* _Ptr, uint __unnamed001)
     {
         {
-            er(_Ptr);
+            _DebugHeapDelete(_Ptr);
         }
     }
 
     /// <summary>
-    /// One less than ep, but never below 1. With ep returning 4294967295, this gives 4294967294.
+    /// One less than max_size, but never below 1. With max_size returning 4294967295, this gives 4294967294.
     /// </summary>
-    public static unsafe uint ek(std.m* __targetEBP)
+    public static unsafe uint max_size(std.m* __targetEBP)
     {
         uint _Val;
-        _Val = ep((std.u*)__targetEBP);
+        _Val = max_size((std.u*)__targetEBP);
         uint result;
         if (_Val <= 1u)
         {
@@ -1000,12 +1001,12 @@ unsafe partial class Module
     }
 
     /// <summary>
-    /// Same limit as ek.
+    /// Same limit as max_size.
     /// </summary>
-    public static unsafe uint em(std.ab* __targetEBP)
+    public static unsafe uint max_size(std.ab* __targetEBP)
     {
         uint _Val;
-        _Val = ep((std.u*)__targetEBP);
+        _Val = max_size((std.u*)__targetEBP);
         uint result;
         if (_Val <= 1u)
         {
@@ -1018,17 +1019,17 @@ unsafe partial class Module
         return result;
     }
 
-    public static unsafe sbyte* eo(std.u* __targetEBP, uint _Count)
+    public static unsafe sbyte* allocate(std.u* __targetEBP, uint _Count)
     {
         sbyte* result;
-        result = es(_Count, (sbyte*)(0));
+        result = _Allocate(_Count, (sbyte*)(0));
         return result;
     }
 
     /// <summary>
     /// Returns uint.MaxValue, 4294967295. The floor of 1 applies only if that quotient were 0.
     /// </summary>
-    public static unsafe uint ep(std.u* __targetEBP)
+    public static unsafe uint max_size(std.u* __targetEBP)
     {
         uint _Max_size = uint.MaxValue / 1u;
         uint result;
@@ -1046,7 +1047,7 @@ unsafe partial class Module
     /// <summary>
     /// A null pointer is skipped.
     /// </summary>
-    public static unsafe void er(void* _Ptr)
+    public static unsafe void _DebugHeapDelete(void* _Ptr)
     {
         if (_Ptr != null)
         {
@@ -1054,7 +1055,7 @@ unsafe partial class Module
         }
     }
 
-    public static unsafe sbyte* es(uint _Count, sbyte* __unnamed001)
+    public static unsafe sbyte* _Allocate(uint _Count, sbyte* __unnamed001)
     {
         void* _Ptr = @new((_Count) * 1u);
         return ((sbyte*)_Ptr);

@@ -1,14 +1,14 @@
-// Stand-in for the MSVC C++ runtime's string error raisers, which Linux has no library for:
-// ev raises out_of_range ("invalid string position") and ew raises length_error ("string too
+// Stand-in for the MSVC C++ runtime's string error raisers, which Linux has no library for: _Xran
+// raises out_of_range ("invalid string position") and _Xlen raises length_error ("string too
 // long"). Their callers rely on them not returning, so each throws the matching .NET exception.
 unsafe partial class Module
 {
-    public static unsafe void ev(std._String_base* p0)
+    public static unsafe void _Xran(std._String_base* p0)
     {
         throw new System.ArgumentOutOfRangeException(null, "invalid string position");
     }
 
-    public static unsafe void ew(std._String_base* p0)
+    public static unsafe void _Xlen(std._String_base* p0)
     {
         throw new System.ArgumentException("string too long");
     }

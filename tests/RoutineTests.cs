@@ -35,7 +35,7 @@ public unsafe class RoutineTests
     /// </summary>
     static string Text(byte* s)
     {
-        sbyte* data = Module.dz((std.ab*)s);
+        sbyte* data = Module.c_str((std.ab*)s);
         int length = *(int*)(s + 20);
         Assert.Equal(0, data[length]);
         return new string(data, 0, length);
@@ -45,15 +45,15 @@ public unsafe class RoutineTests
     public void EraseRemovesTheRangeAndMovesTheTail()
     {
         byte* m = Str("0123456789");
-        Module.eb((std.m*)m, 2, 3);
+        Module.erase((std.m*)m, 2, 3);
         Assert.Equal("0156789", Text(m));
 
         byte* ab = Str("0123456789");
-        Module.ef((std.ab*)ab, 2, 3);
+        Module.erase((std.ab*)ab, 2, 3);
         Assert.Equal("0156789", Text(ab));
 
         // A count past the end stops at the end.
-        Module.ef((std.ab*)ab, 4, Module.cg);
+        Module.erase((std.ab*)ab, 4, Module.npos);
         Assert.Equal("0156", Text(ab));
     }
 
@@ -62,16 +62,16 @@ public unsafe class RoutineTests
     {
         byte* m = Str("abc");
         byte* from = Str("0123456789");
-        Module.ds((std.m*)m, (std.m*)from, 3, Module.bi);
+        Module.assign((std.m*)m, (std.m*)from, 3, Module.npos);
         Assert.Equal("3456789", Text(m));
-        Module.ds((std.m*)from, (std.m*)from, 2, 3);
+        Module.assign((std.m*)from, (std.m*)from, 2, 3);
         Assert.Equal("234", Text(from));
 
         byte* ab = Str("abc");
         from = Str("0123456789");
-        Module.dx((std.ab*)ab, (std.ab*)from, 3, 100);
+        Module.assign((std.ab*)ab, (std.ab*)from, 3, 100);
         Assert.Equal("3456789", Text(ab));
-        Module.dx((std.ab*)from, (std.ab*)from, 2, 3);
+        Module.assign((std.ab*)from, (std.ab*)from, 2, 3);
         Assert.Equal("234", Text(from));
     }
 
@@ -79,18 +79,18 @@ public unsafe class RoutineTests
     public void GrowingMovesOntoTheHeapAndTrimmingBringsItBack()
     {
         byte* m = Str("0123456789");
-        Assert.True(Module.ed((std.m*)m, 40, false));
+        Assert.True(Module._Grow((std.m*)m, 40, false));
         Assert.True(*(int*)(m + 24) >= 40);
         Assert.Equal("0123456789", Text(m));
-        Module.ed((std.m*)m, 4, true);
+        Module._Grow((std.m*)m, 4, true);
         Assert.Equal(15, *(int*)(m + 24));
         Assert.Equal("0123", Text(m));
 
         byte* ab = Str("0123456789");
-        Assert.True(Module.ei((std.ab*)ab, 40, false));
+        Assert.True(Module._Grow((std.ab*)ab, 40, false));
         Assert.True(*(int*)(ab + 24) >= 40);
         Assert.Equal("0123456789", Text(ab));
-        Module.ei((std.ab*)ab, 4, true);
+        Module._Grow((std.ab*)ab, 4, true);
         Assert.Equal(15, *(int*)(ab + 24));
         Assert.Equal("0123", Text(ab));
     }
@@ -100,10 +100,10 @@ public unsafe class RoutineTests
     {
         byte* m = Str("0123456789");
         byte* ab = Str("0123456789");
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module.ds((std.m*)m, (std.m*)m, 11, 1));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module.ef((std.ab*)ab, 11, 1));
-        Assert.Throws<ArgumentException>(() => Module.ed((std.m*)m, uint.MaxValue, false));
-        Assert.Throws<ArgumentException>(() => Module.ei((std.ab*)ab, uint.MaxValue, false));
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module.assign((std.m*)m, (std.m*)m, 11, 1));
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module.erase((std.ab*)ab, 11, 1));
+        Assert.Throws<ArgumentException>(() => Module._Grow((std.m*)m, uint.MaxValue, false));
+        Assert.Throws<ArgumentException>(() => Module._Grow((std.ab*)ab, uint.MaxValue, false));
         Assert.Equal("0123456789", Text(m));
     }
 
@@ -112,7 +112,7 @@ public unsafe class RoutineTests
     {
         byte* from = Str("a string longer than fifteen bytes");
         byte* copy = (byte*)NativeMemory.AllocZeroed(28);
-        Module.dh((std._DebugHeapString*)copy, (std._DebugHeapString*)from);
+        Module._DebugHeapString((std._DebugHeapString*)copy, (std._DebugHeapString*)from);
         Assert.Equal("a string longer than fifteen bytes", Text(copy));
         Assert.True(*(byte**)(copy + 4) != *(byte**)(from + 4));
     }
@@ -123,12 +123,12 @@ public unsafe class RoutineTests
         nuint* implementation = stackalloc nuint[2] { 0, 3 };
         void** from = stackalloc void*[1] { implementation };
         void** copy = stackalloc void*[1] { null };
-        Module.dl((std.locale*)copy, (std.locale*)from);
+        Module.locale((std.locale*)copy, (std.locale*)from);
         Assert.True(copy[0] == implementation);
         Assert.Equal((nuint)4, implementation[1]);
 
         implementation[1] = nuint.MaxValue;
-        Module.dl((std.locale*)copy, (std.locale*)from);
+        Module.locale((std.locale*)copy, (std.locale*)from);
         Assert.Equal(nuint.MaxValue, implementation[1]);
     }
 
