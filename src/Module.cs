@@ -523,7 +523,7 @@ unsafe partial class Module
     public static unsafe std._DebugHeapString* _DebugHeapString(std._DebugHeapString* __targetEBP,
         std._DebugHeapString* _Right)
     {
-        _DebugHeap_basic_string((std.ab*)__targetEBP, (std.ab*)_Right);
+        _DebugHeap_basic_string((std._DebugHeap_basic_string*)__targetEBP, (std._DebugHeap_basic_string*)_Right);
         return (__targetEBP);
     }
 
@@ -565,7 +565,7 @@ unsafe partial class Module
     /// Returns the int at offset 20 as unsigned. assign, erase and _Grow use it as the length. The
     /// other type's size is the same read.
     /// </summary>
-    public static unsafe uint size(std.m* __targetEBP)
+    public static unsafe uint size(std.basic_string* __targetEBP)
     {
         int result;
         {
@@ -577,20 +577,20 @@ unsafe partial class Module
     /// <summary>
     /// Releases any heap block with no bytes kept, and leaves the string empty and inline.
     /// </summary>
-    public static unsafe void destroy(std.ab* __targetEBP)
+    public static unsafe void destroy(std._DebugHeap_basic_string* __targetEBP)
     {
         _Tidy(__targetEBP, true, 0);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.aa* _DebugHeapAllocator(std.aa* __targetEBP, std.aa* _Right)
+    public static unsafe std._DebugHeapAllocator* _DebugHeapAllocator(std._DebugHeapAllocator* __targetEBP, std._DebugHeapAllocator* _Right)
     {
-        allocator((std.u*)__targetEBP, (std.u*)_Right);
+        allocator((std.allocator*)__targetEBP, (std.allocator*)_Right);
         return (__targetEBP);
     }
 
-    public static unsafe std.m* assign(std.m* __targetEBP,
-    std.m* _Right, uint _Roff, uint _Count)
+    public static unsafe std.basic_string* assign(std.basic_string* __targetEBP,
+    std.basic_string* _Right, uint _Roff, uint _Count)
     {
         // _Roff past the end goes to _Xran before _Num is computed. Without that check the unsigned
         // subtraction below would wrap to a huge count.
@@ -623,7 +623,7 @@ unsafe partial class Module
         return __targetEBP;
     }
 
-    public static unsafe void _Tidy(std.m* __targetEBP,
+    public static unsafe void _Tidy(std.basic_string* __targetEBP,
                 [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (_Built && 16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
@@ -634,7 +634,7 @@ unsafe partial class Module
             {
                 copy(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
             }
-            deallocate((std.u*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+            deallocate((std.allocator*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
         }
         (*(int*)((byte*)__targetEBP + 24)) = 15;
         _Eos(__targetEBP, _Newsize);
@@ -645,7 +645,7 @@ unsafe partial class Module
     /// pointer at offset 4 points to the data. Otherwise the data lies inline starting at offset
     /// 4.
     /// </summary>
-    public static unsafe sbyte* c_str(std.m* __targetEBP)
+    public static unsafe sbyte* c_str(std.basic_string* __targetEBP)
     {
         void* result;
         {
@@ -662,9 +662,9 @@ unsafe partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ah* _String_val(std.ah* __targetEBP, std.u* _Al)
+    public static unsafe std._String_val* _String_val(std._String_val* __targetEBP, std.allocator* _Al)
     {
-        allocator((std.u*)__targetEBP, (std.u*)_Al);
+        allocator((std.allocator*)__targetEBP, (std.allocator*)_Al);
         return (__targetEBP);
     }
 
@@ -674,7 +674,7 @@ unsafe partial class Module
     /// this.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.u* allocator(std.u* __targetEBP, std.u* __unnamed000)
+    public static unsafe std.allocator* allocator(std.allocator* __targetEBP, std.allocator* __unnamed000)
     {
         return (__targetEBP);
     }
@@ -682,8 +682,8 @@ unsafe partial class Module
     /// <summary>
     /// Same range assignment as assign, using the size, erase, _Grow, _Myptr and _Eos helpers.
     /// </summary>
-    public static unsafe std.ab* assign(std.ab* __targetEBP,
-        std.ab* _Right, uint _Roff, uint _Count)
+    public static unsafe std._DebugHeap_basic_string* assign(std._DebugHeap_basic_string* __targetEBP,
+        std._DebugHeap_basic_string* _Right, uint _Roff, uint _Count)
     {
         if (size(_Right) < _Roff)
         {
@@ -714,7 +714,7 @@ unsafe partial class Module
     /// Same as _Tidy, but the heap block is released through deallocate. When _Built is false nothing is
     /// released, and offset 24 is still set to 15 and the length to _Newsize.
     /// </summary>
-    public static unsafe void _Tidy(std.ab* __targetEBP,
+    public static unsafe void _Tidy(std._DebugHeap_basic_string* __targetEBP,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (!_Built)
@@ -728,13 +728,13 @@ unsafe partial class Module
             {
                 copy(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
             }
-            deallocate((std.aa*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+            deallocate((std._DebugHeapAllocator*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
         }
         (*(int*)((byte*)__targetEBP + 24)) = (int)(15u);
         _Eos(__targetEBP, _Newsize);
     }
 
-    public static unsafe sbyte* c_str(std.ab* __targetEBP)
+    public static unsafe sbyte* c_str(std._DebugHeap_basic_string* __targetEBP)
     {
         void* result;
         {
@@ -751,10 +751,10 @@ unsafe partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ai* _DebugHeap_String_val(std.ai* __targetEBP,
-        std.aa* _Al)
+    public static unsafe std._DebugHeap_String_val* _DebugHeap_String_val(std._DebugHeap_String_val* __targetEBP,
+        std._DebugHeapAllocator* _Al)
     {
-        _DebugHeapAllocator((std.aa*)__targetEBP, (std.aa*)_Al);
+        _DebugHeapAllocator((std._DebugHeapAllocator*)__targetEBP, (std._DebugHeapAllocator*)_Al);
         return (__targetEBP);
     }
 
@@ -763,7 +763,7 @@ unsafe partial class Module
     /// the source and destination overlap. For example, length 10, _Off 2 and _Count 3 move the 5
     /// bytes from index 5 to index 2, and the new length is 7.
     /// </summary>
-    public static unsafe std.m* erase(std.m* __targetEBP,
+    public static unsafe std.basic_string* erase(std.basic_string* __targetEBP,
         uint _Off, uint _Count)
     {
         if ((size(__targetEBP)) < _Off)
@@ -797,7 +797,7 @@ unsafe partial class Module
     /// size of 0 only sets the length to 0.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool _Grow(std.m* __targetEBP,
+    public static unsafe bool _Grow(std.basic_string* __targetEBP,
         uint _Newsize,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
@@ -840,7 +840,7 @@ unsafe partial class Module
         return (bool)(result != 0);
     }
 
-    public static unsafe sbyte* _Myptr(std.m* __targetEBP)
+    public static unsafe sbyte* _Myptr(std.basic_string* __targetEBP)
     {
         void* result;
         {
@@ -859,7 +859,7 @@ unsafe partial class Module
     /// <summary>
     /// Releases _Ptr through delete. The size argument is ignored.
     /// </summary>
-    public static unsafe void deallocate(std.u* __targetEBP,
+    public static unsafe void deallocate(std.allocator* __targetEBP,
         sbyte* _Ptr, uint __unnamed001)
     {
         {
@@ -871,7 +871,7 @@ unsafe partial class Module
     /// The same erase, for the other pointer type. The range check reads offset 20 directly,
     /// which is the same value size returns.
     /// </summary>
-    public static unsafe std.ab* erase(std.ab* __targetEBP,
+    public static unsafe std._DebugHeap_basic_string* erase(std._DebugHeap_basic_string* __targetEBP,
         uint _Off, uint _Count)
     {
         if ((uint)(*(int*)((byte*)__targetEBP + 20)) < _Off)
@@ -900,7 +900,7 @@ unsafe partial class Module
         return __targetEBP;
     }
 
-    public static unsafe uint size(std.ab* __targetEBP)
+    public static unsafe uint size(std._DebugHeap_basic_string* __targetEBP)
     {
         int result;
         {
@@ -913,7 +913,7 @@ unsafe partial class Module
     /// Same as _Grow, growing through _Copy, trimming through _Tidy and setting the length through _Eos.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool _Grow(std.ab* __targetEBP,
+    public static unsafe bool _Grow(std._DebugHeap_basic_string* __targetEBP,
         uint _Newsize,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
@@ -954,7 +954,7 @@ unsafe partial class Module
         return (bool)(result != 0);
     }
 
-    public static unsafe sbyte* _Myptr(std.ab* __targetEBP)
+    public static unsafe sbyte* _Myptr(std._DebugHeap_basic_string* __targetEBP)
     {
         void* result;
         {
@@ -973,7 +973,7 @@ unsafe partial class Module
     /// <summary>
     /// Releases _Ptr through _DebugHeapDelete, which calls free.
     /// </summary>
-    public static unsafe void deallocate(std.aa* __targetEBP,
+    public static unsafe void deallocate(std._DebugHeapAllocator* __targetEBP,
         sbyte* _Ptr, uint __unnamed001)
     {
         {
@@ -984,10 +984,10 @@ unsafe partial class Module
     /// <summary>
     /// One less than max_size, but never below 1. With max_size returning 4294967295, this gives 4294967294.
     /// </summary>
-    public static unsafe uint max_size(std.m* __targetEBP)
+    public static unsafe uint max_size(std.basic_string* __targetEBP)
     {
         uint _Val;
-        _Val = max_size((std.u*)__targetEBP);
+        _Val = max_size((std.allocator*)__targetEBP);
         uint result;
         if (_Val <= 1u)
         {
@@ -1003,10 +1003,10 @@ unsafe partial class Module
     /// <summary>
     /// Same limit as max_size.
     /// </summary>
-    public static unsafe uint max_size(std.ab* __targetEBP)
+    public static unsafe uint max_size(std._DebugHeap_basic_string* __targetEBP)
     {
         uint _Val;
-        _Val = max_size((std.u*)__targetEBP);
+        _Val = max_size((std.allocator*)__targetEBP);
         uint result;
         if (_Val <= 1u)
         {
@@ -1019,7 +1019,7 @@ unsafe partial class Module
         return result;
     }
 
-    public static unsafe sbyte* allocate(std.u* __targetEBP, uint _Count)
+    public static unsafe sbyte* allocate(std.allocator* __targetEBP, uint _Count)
     {
         sbyte* result;
         result = _Allocate(_Count, (sbyte*)(0));
@@ -1029,7 +1029,7 @@ unsafe partial class Module
     /// <summary>
     /// Returns uint.MaxValue, 4294967295. The floor of 1 applies only if that quotient were 0.
     /// </summary>
-    public static unsafe uint max_size(std.u* __targetEBP)
+    public static unsafe uint max_size(std.allocator* __targetEBP)
     {
         uint _Max_size = uint.MaxValue / 1u;
         uint result;

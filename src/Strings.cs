@@ -8,7 +8,7 @@ unsafe partial class Module
     /// <summary>
     /// Sets the length at offset 20 and writes the terminating 0 after the last byte.
     /// </summary>
-    public static unsafe void _Eos(std.m* __targetEBP, uint _Newsize)
+    public static unsafe void _Eos(std.basic_string* __targetEBP, uint _Newsize)
     {
         sbyte _Nul = 0;
         (*(int*)((byte*)__targetEBP + 20)) = (int)_Newsize;
@@ -18,7 +18,7 @@ unsafe partial class Module
     /// <summary>
     /// The same, for the other pointer type.
     /// </summary>
-    public static unsafe void _Eos(std.ab* __targetEBP, uint _Newsize)
+    public static unsafe void _Eos(std._DebugHeap_basic_string* __targetEBP, uint _Newsize)
     {
         sbyte _Nul = 0;
         (*(int*)((byte*)__targetEBP + 20)) = (int)_Newsize;
@@ -29,10 +29,10 @@ unsafe partial class Module
     /// Moves the string onto a new heap block with room for _Newsize bytes and the terminator,
     /// keeping the first _Oldlen bytes. The old block is released through _Tidy.
     /// </summary>
-    public static unsafe void _Copy(std.m* __targetEBP, uint _Newsize, uint _Oldlen)
+    public static unsafe void _Copy(std.basic_string* __targetEBP, uint _Newsize, uint _Oldlen)
     {
         uint _Newres = _Newsize | 15u;
-        sbyte* _Ptr = allocate((std.u*)__targetEBP, _Newres + 1u);
+        sbyte* _Ptr = allocate((std.allocator*)__targetEBP, _Newres + 1u);
         if (0u < _Oldlen)
         {
             copy(_Ptr, _Myptr(__targetEBP), _Oldlen);
@@ -47,7 +47,7 @@ unsafe partial class Module
     /// Same as the other _Copy, allocating through malloc, as this type's deallocate releases
     /// through free, and releasing through _Tidy.
     /// </summary>
-    public static unsafe void _Copy(std.ab* __targetEBP, uint _Newsize, uint _Oldlen)
+    public static unsafe void _Copy(std._DebugHeap_basic_string* __targetEBP, uint _Newsize, uint _Oldlen)
     {
         uint _Newres = _Newsize | 15u;
         sbyte* _Ptr = (sbyte*)malloc(_Newres + 1u);
@@ -66,9 +66,9 @@ unsafe partial class Module
     /// _Right.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ab* _DebugHeap_basic_string(std.ab* __targetEBP, std.ab* _Right)
+    public static unsafe std._DebugHeap_basic_string* _DebugHeap_basic_string(std._DebugHeap_basic_string* __targetEBP, std._DebugHeap_basic_string* _Right)
     {
-        _DebugHeap_String_val((std.ai*)__targetEBP, (std.aa*)_Right);
+        _DebugHeap_String_val((std._DebugHeap_String_val*)__targetEBP, (std._DebugHeapAllocator*)_Right);
         _Tidy(__targetEBP, false, 0);
         assign(__targetEBP, _Right, 0, npos);
         return (__targetEBP);

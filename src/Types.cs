@@ -16,25 +16,25 @@ namespace std
     /// the capacity at 24.
     /// </summary>
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 28)]
-    internal struct m { }
+    internal struct basic_string { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 28)]
-    internal struct ab { }
+    internal struct _DebugHeap_basic_string { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 28)]
     internal struct _DebugHeapString { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
-    internal struct u { }
+    internal struct allocator { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
-    internal struct aa { }
+    internal struct _DebugHeapAllocator { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
-    internal struct ah { }
+    internal struct _String_val { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
-    internal struct ai { }
+    internal struct _DebugHeap_String_val { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
     internal struct l { }

@@ -35,7 +35,7 @@ public unsafe class RoutineTests
     /// </summary>
     static string Text(byte* s)
     {
-        sbyte* data = Module.c_str((std.ab*)s);
+        sbyte* data = Module.c_str((std._DebugHeap_basic_string*)s);
         int length = *(int*)(s + 20);
         Assert.Equal(0, data[length]);
         return new string(data, 0, length);
@@ -44,67 +44,67 @@ public unsafe class RoutineTests
     [Fact]
     public void EraseRemovesTheRangeAndMovesTheTail()
     {
-        byte* m = Str("0123456789");
-        Module.erase((std.m*)m, 2, 3);
-        Assert.Equal("0156789", Text(m));
+        byte* str = Str("0123456789");
+        Module.erase((std.basic_string*)str, 2, 3);
+        Assert.Equal("0156789", Text(str));
 
-        byte* ab = Str("0123456789");
-        Module.erase((std.ab*)ab, 2, 3);
-        Assert.Equal("0156789", Text(ab));
+        byte* debugStr = Str("0123456789");
+        Module.erase((std._DebugHeap_basic_string*)debugStr, 2, 3);
+        Assert.Equal("0156789", Text(debugStr));
 
         // A count past the end stops at the end.
-        Module.erase((std.ab*)ab, 4, Module.npos);
-        Assert.Equal("0156", Text(ab));
+        Module.erase((std._DebugHeap_basic_string*)debugStr, 4, Module.npos);
+        Assert.Equal("0156", Text(debugStr));
     }
 
     [Fact]
     public void AssignRangeFromAnotherStringAndFromItself()
     {
-        byte* m = Str("abc");
+        byte* str = Str("abc");
         byte* from = Str("0123456789");
-        Module.assign((std.m*)m, (std.m*)from, 3, Module.npos);
-        Assert.Equal("3456789", Text(m));
-        Module.assign((std.m*)from, (std.m*)from, 2, 3);
+        Module.assign((std.basic_string*)str, (std.basic_string*)from, 3, Module.npos);
+        Assert.Equal("3456789", Text(str));
+        Module.assign((std.basic_string*)from, (std.basic_string*)from, 2, 3);
         Assert.Equal("234", Text(from));
 
-        byte* ab = Str("abc");
+        byte* debugStr = Str("abc");
         from = Str("0123456789");
-        Module.assign((std.ab*)ab, (std.ab*)from, 3, 100);
-        Assert.Equal("3456789", Text(ab));
-        Module.assign((std.ab*)from, (std.ab*)from, 2, 3);
+        Module.assign((std._DebugHeap_basic_string*)debugStr, (std._DebugHeap_basic_string*)from, 3, 100);
+        Assert.Equal("3456789", Text(debugStr));
+        Module.assign((std._DebugHeap_basic_string*)from, (std._DebugHeap_basic_string*)from, 2, 3);
         Assert.Equal("234", Text(from));
     }
 
     [Fact]
     public void GrowingMovesOntoTheHeapAndTrimmingBringsItBack()
     {
-        byte* m = Str("0123456789");
-        Assert.True(Module._Grow((std.m*)m, 40, false));
-        Assert.True(*(int*)(m + 24) >= 40);
-        Assert.Equal("0123456789", Text(m));
-        Module._Grow((std.m*)m, 4, true);
-        Assert.Equal(15, *(int*)(m + 24));
-        Assert.Equal("0123", Text(m));
+        byte* str = Str("0123456789");
+        Assert.True(Module._Grow((std.basic_string*)str, 40, false));
+        Assert.True(*(int*)(str + 24) >= 40);
+        Assert.Equal("0123456789", Text(str));
+        Module._Grow((std.basic_string*)str, 4, true);
+        Assert.Equal(15, *(int*)(str + 24));
+        Assert.Equal("0123", Text(str));
 
-        byte* ab = Str("0123456789");
-        Assert.True(Module._Grow((std.ab*)ab, 40, false));
-        Assert.True(*(int*)(ab + 24) >= 40);
-        Assert.Equal("0123456789", Text(ab));
-        Module._Grow((std.ab*)ab, 4, true);
-        Assert.Equal(15, *(int*)(ab + 24));
-        Assert.Equal("0123", Text(ab));
+        byte* debugStr = Str("0123456789");
+        Assert.True(Module._Grow((std._DebugHeap_basic_string*)debugStr, 40, false));
+        Assert.True(*(int*)(debugStr + 24) >= 40);
+        Assert.Equal("0123456789", Text(debugStr));
+        Module._Grow((std._DebugHeap_basic_string*)debugStr, 4, true);
+        Assert.Equal(15, *(int*)(debugStr + 24));
+        Assert.Equal("0123", Text(debugStr));
     }
 
     [Fact]
     public void OffsetPastTheEndAndSizeOverTheLimitRaise()
     {
-        byte* m = Str("0123456789");
-        byte* ab = Str("0123456789");
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module.assign((std.m*)m, (std.m*)m, 11, 1));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module.erase((std.ab*)ab, 11, 1));
-        Assert.Throws<ArgumentException>(() => Module._Grow((std.m*)m, uint.MaxValue, false));
-        Assert.Throws<ArgumentException>(() => Module._Grow((std.ab*)ab, uint.MaxValue, false));
-        Assert.Equal("0123456789", Text(m));
+        byte* str = Str("0123456789");
+        byte* debugStr = Str("0123456789");
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module.assign((std.basic_string*)str, (std.basic_string*)str, 11, 1));
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module.erase((std._DebugHeap_basic_string*)debugStr, 11, 1));
+        Assert.Throws<ArgumentException>(() => Module._Grow((std.basic_string*)str, uint.MaxValue, false));
+        Assert.Throws<ArgumentException>(() => Module._Grow((std._DebugHeap_basic_string*)debugStr, uint.MaxValue, false));
+        Assert.Equal("0123456789", Text(str));
     }
 
     [Fact]
