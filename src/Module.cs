@@ -514,38 +514,38 @@ unsafe partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.l* dg(std.l* __targetEBP, std.l* __unnamed000)
+    public static unsafe std.l* dg(std.l* _This, std.l* __unnamed000)
     {
-        return (__targetEBP);
+        return (_This);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._DebugHeapString* _DebugHeapString(std._DebugHeapString* __targetEBP,
+    public static unsafe std._DebugHeapString* _DebugHeapString(std._DebugHeapString* _This,
         std._DebugHeapString* _Right)
     {
-        _DebugHeap_basic_string((std._DebugHeap_basic_string*)__targetEBP, (std._DebugHeap_basic_string*)_Right);
-        return (__targetEBP);
+        _DebugHeap_basic_string((std._DebugHeap_basic_string*)_This, (std._DebugHeap_basic_string*)_Right);
+        return (_This);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._Timevec* _Timevec(std._Timevec* __targetEBP,
+    public static unsafe std._Timevec* _Timevec(std._Timevec* _This,
         std._Timevec* _Right)
     {
-        op_Assign(__targetEBP, _Right);
-        return (__targetEBP);
+        op_Assign(_This, _Right);
+        return (_This);
     }
 
     /// <summary>
     /// Moves the int from _Right into the target and writes 0 into _Right, so afterwards only the
     /// target holds the value.
     /// </summary>
-    public static unsafe std._Timevec* op_Assign(std._Timevec* __targetEBP,
+    public static unsafe std._Timevec* op_Assign(std._Timevec* _This,
         std._Timevec* _Right)
     {
-        (*(int*)__targetEBP) = (*(int*)_Right);
+        (*(int*)_This) = (*(int*)_Right);
         (*(int*)_Right) = (0);
         std._Timevec* result;
-        result = __targetEBP;
+        result = _This;
         return result;
     }
 
@@ -553,23 +553,23 @@ unsafe partial class Module
     /// Copies the leading pointer from _Right into the target, then passes that value to _Incref.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.locale* locale(std.locale* __targetEBP,
+    public static unsafe std.locale* locale(std.locale* _This,
         std.locale* _Right)
     {
-        (*(void**)__targetEBP) = (*(void**)_Right);
-        _Incref((*(void**)__targetEBP));
-        return (__targetEBP);
+        (*(void**)_This) = (*(void**)_Right);
+        _Incref((*(void**)_This));
+        return (_This);
     }
 
     /// <summary>
     /// Returns the int at offset 20 as unsigned. assign, erase and _Grow use it as the length. The
     /// other type's size is the same read.
     /// </summary>
-    public static unsafe uint size(std.basic_string* __targetEBP)
+    public static unsafe uint size(std.basic_string* _This)
     {
         int result;
         {
-            result = *(int*)((byte*)__targetEBP + 20);
+            result = *(int*)((byte*)_This + 20);
         }
         return (uint)result;
     }
@@ -577,26 +577,26 @@ unsafe partial class Module
     /// <summary>
     /// Releases any heap block with no bytes kept, and leaves the string empty and inline.
     /// </summary>
-    public static unsafe void destroy(std._DebugHeap_basic_string* __targetEBP)
+    public static unsafe void destroy(std._DebugHeap_basic_string* _This)
     {
-        _Tidy(__targetEBP, true, 0);
+        _Tidy(_This, true, 0);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._DebugHeapAllocator* _DebugHeapAllocator(std._DebugHeapAllocator* __targetEBP, std._DebugHeapAllocator* _Right)
+    public static unsafe std._DebugHeapAllocator* _DebugHeapAllocator(std._DebugHeapAllocator* _This, std._DebugHeapAllocator* _Right)
     {
-        allocator((std.allocator*)__targetEBP, (std.allocator*)_Right);
-        return (__targetEBP);
+        allocator((std.allocator*)_This, (std.allocator*)_Right);
+        return (_This);
     }
 
-    public static unsafe std.basic_string* assign(std.basic_string* __targetEBP,
+    public static unsafe std.basic_string* assign(std.basic_string* _This,
     std.basic_string* _Right, uint _Roff, uint _Count)
     {
         // _Roff past the end goes to _Xran before _Num is computed. Without that check the unsigned
         // subtraction below would wrap to a huge count.
         if (size(_Right) < _Roff)
         {
-            _Xran((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)_This);
         }
         // _Num is the count clamped to what remains after _Roff. For example, length 10, _Roff 3
         // and _Count 100 give 7.
@@ -609,35 +609,35 @@ unsafe partial class Module
         // Assigning a range of a string to itself. The tail after _Roff+_Num is erased first, then
         // the first _Roff bytes. Erasing the head first would shift the tail and make _Roff+_Num
         // point at the wrong place.
-        if (__targetEBP == _Right)
+        if (_This == _Right)
         {
-            erase(__targetEBP, (_Roff + _Num), npos);
-            erase(__targetEBP, (0), _Roff);
+            erase(_This, (_Roff + _Num), npos);
+            erase(_This, (0), _Roff);
         }
-        else if (_Grow(__targetEBP, (_Num), false))
+        else if (_Grow(_This, (_Num), false))
         {
-            copy(_Myptr(__targetEBP),
+            copy(_Myptr(_This),
                                                      (sbyte*)((byte*)c_str(_Right) + (int)_Roff), _Num);
-            _Eos(__targetEBP, _Num);
+            _Eos(_This, _Num);
         }
-        return __targetEBP;
+        return _This;
     }
 
-    public static unsafe void _Tidy(std.basic_string* __targetEBP,
+    public static unsafe void _Tidy(std.basic_string* _This,
                 [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
-        if (_Built && 16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+        if (_Built && 16u <= ((uint)(*(int*)((byte*)_This + 24))))
         {
             sbyte* _Ptr;
-            _Ptr = (sbyte*)(*(void**)((byte*)__targetEBP + 4));
+            _Ptr = (sbyte*)(*(void**)((byte*)_This + 4));
             if (0u < _Newsize)
             {
-                copy(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
+                copy(((sbyte*)((byte*)_This + 4)), _Ptr, _Newsize);
             }
-            deallocate((std.allocator*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+            deallocate((std.allocator*)_This, _Ptr, ((uint)(*(int*)((byte*)_This + 24))) + 1u);
         }
-        (*(int*)((byte*)__targetEBP + 24)) = 15;
-        _Eos(__targetEBP, _Newsize);
+        (*(int*)((byte*)_This + 24)) = 15;
+        _Eos(_This, _Newsize);
     }
 
     /// <summary>
@@ -645,27 +645,27 @@ unsafe partial class Module
     /// pointer at offset 4 points to the data. Otherwise the data lies inline starting at offset
     /// 4.
     /// </summary>
-    public static unsafe sbyte* c_str(std.basic_string* __targetEBP)
+    public static unsafe sbyte* c_str(std.basic_string* _This)
     {
         void* result;
         {
-            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            if (16u <= ((uint)(*(int*)((byte*)_This + 24))))
             {
-                result = (*(void**)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)_This + 4));
             }
             else
             {
-                result = (void*)((byte*)__targetEBP + 4);
+                result = (void*)((byte*)_This + 4);
             }
         }
         return (sbyte*)result;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._String_val* _String_val(std._String_val* __targetEBP, std.allocator* _Al)
+    public static unsafe std._String_val* _String_val(std._String_val* _This, std.allocator* _Al)
     {
-        allocator((std.allocator*)__targetEBP, (std.allocator*)_Al);
-        return (__targetEBP);
+        allocator((std.allocator*)_This, (std.allocator*)_Al);
+        return (_This);
     }
 
     /// <summary>
@@ -674,20 +674,20 @@ unsafe partial class Module
     /// this.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.allocator* allocator(std.allocator* __targetEBP, std.allocator* __unnamed000)
+    public static unsafe std.allocator* allocator(std.allocator* _This, std.allocator* _Right)
     {
-        return (__targetEBP);
+        return (_This);
     }
 
     /// <summary>
     /// Same range assignment as assign, using the size, erase, _Grow, _Myptr and _Eos helpers.
     /// </summary>
-    public static unsafe std._DebugHeap_basic_string* assign(std._DebugHeap_basic_string* __targetEBP,
+    public static unsafe std._DebugHeap_basic_string* assign(std._DebugHeap_basic_string* _This,
         std._DebugHeap_basic_string* _Right, uint _Roff, uint _Count)
     {
         if (size(_Right) < _Roff)
         {
-            _Xran((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)_This);
         }
         uint _Num;
         _Num = size(_Right) - _Roff;
@@ -696,66 +696,66 @@ unsafe partial class Module
             _Num = _Count;
         }
 
-        if (__targetEBP == _Right)
+        if (_This == _Right)
         {
-            erase(__targetEBP, (_Roff + _Num), npos);
-            erase(__targetEBP, (0), _Roff);
+            erase(_This, (_Roff + _Num), npos);
+            erase(_This, (0), _Roff);
         }
-        else if (_Grow(__targetEBP, (_Num), false))
+        else if (_Grow(_This, (_Num), false))
         {
-            copy(_Myptr(__targetEBP),
+            copy(_Myptr(_This),
                                                      (sbyte*)((byte*)c_str(_Right) + (int)_Roff), _Num);
-            _Eos(__targetEBP, _Num);
+            _Eos(_This, _Num);
         }
-        return __targetEBP;
+        return _This;
     }
 
     /// <summary>
     /// Same as _Tidy, but the heap block is released through deallocate. When _Built is false nothing is
     /// released, and offset 24 is still set to 15 and the length to _Newsize.
     /// </summary>
-    public static unsafe void _Tidy(std._DebugHeap_basic_string* __targetEBP,
+    public static unsafe void _Tidy(std._DebugHeap_basic_string* _This,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (!_Built)
         {
         }
-        else if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+        else if (16u <= ((uint)(*(int*)((byte*)_This + 24))))
         {
             sbyte* _Ptr;
-            _Ptr = (sbyte*)(*(void**)((byte*)__targetEBP + 4));
+            _Ptr = (sbyte*)(*(void**)((byte*)_This + 4));
             if (0u < _Newsize)
             {
-                copy(((sbyte*)((byte*)__targetEBP + 4)), _Ptr, _Newsize);
+                copy(((sbyte*)((byte*)_This + 4)), _Ptr, _Newsize);
             }
-            deallocate((std._DebugHeapAllocator*)__targetEBP, _Ptr, ((uint)(*(int*)((byte*)__targetEBP + 24))) + 1u);
+            deallocate((std._DebugHeapAllocator*)_This, _Ptr, ((uint)(*(int*)((byte*)_This + 24))) + 1u);
         }
-        (*(int*)((byte*)__targetEBP + 24)) = (int)(15u);
-        _Eos(__targetEBP, _Newsize);
+        (*(int*)((byte*)_This + 24)) = (int)(15u);
+        _Eos(_This, _Newsize);
     }
 
-    public static unsafe sbyte* c_str(std._DebugHeap_basic_string* __targetEBP)
+    public static unsafe sbyte* c_str(std._DebugHeap_basic_string* _This)
     {
         void* result;
         {
-            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            if (16u <= ((uint)(*(int*)((byte*)_This + 24))))
             {
-                result = (*(void**)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)_This + 4));
             }
             else
             {
-                result = (void*)((byte*)__targetEBP + 4);
+                result = (void*)((byte*)_This + 4);
             }
         }
         return (sbyte*)result;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._DebugHeap_String_val* _DebugHeap_String_val(std._DebugHeap_String_val* __targetEBP,
+    public static unsafe std._DebugHeap_String_val* _DebugHeap_String_val(std._DebugHeap_String_val* _This,
         std._DebugHeapAllocator* _Al)
     {
-        _DebugHeapAllocator((std._DebugHeapAllocator*)__targetEBP, (std._DebugHeapAllocator*)_Al);
-        return (__targetEBP);
+        _DebugHeapAllocator((std._DebugHeapAllocator*)_This, (std._DebugHeapAllocator*)_Al);
+        return (_This);
     }
 
     /// <summary>
@@ -763,31 +763,31 @@ unsafe partial class Module
     /// the source and destination overlap. For example, length 10, _Off 2 and _Count 3 move the 5
     /// bytes from index 5 to index 2, and the new length is 7.
     /// </summary>
-    public static unsafe std.basic_string* erase(std.basic_string* __targetEBP,
+    public static unsafe std.basic_string* erase(std.basic_string* _This,
         uint _Off, uint _Count)
     {
-        if ((size(__targetEBP)) < _Off)
+        if ((size(_This)) < _Off)
         {
-            _Xran((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)_This);
         }
 
-        if (((size(__targetEBP)) - _Off) < _Count)
+        if (((size(_This)) - _Off) < _Count)
         {
-            _Count = (size(__targetEBP)) - _Off;
+            _Count = (size(_This)) - _Off;
         }
 
         if (0u < _Count)
         {
-            move(((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off)),
-                                                         ((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off) +
+            move(((sbyte*)((byte*)_Myptr(_This) + (int)_Off)),
+                                                         ((sbyte*)((byte*)_Myptr(_This) + (int)_Off) +
                                                          (int)_Count),
-                                                               ((uint)(*(int*)((byte*)__targetEBP + 20))) - _Off - _Count);
+                                                               ((uint)(*(int*)((byte*)_This + 20))) - _Off - _Count);
             uint _Newsize;
-            _Newsize = (size(__targetEBP)) - _Count;
-            _Eos(__targetEBP, _Newsize);
+            _Newsize = (size(_This)) - _Count;
+            _Eos(_This, _Newsize);
         }
 
-        return __targetEBP;
+        return _This;
     }
 
     /// <summary>
@@ -797,34 +797,34 @@ unsafe partial class Module
     /// size of 0 only sets the length to 0.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool _Grow(std.basic_string* __targetEBP,
+    public static unsafe bool _Grow(std.basic_string* _This,
         uint _Newsize,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
-        if (max_size(__targetEBP) < _Newsize)
+        if (max_size(_This) < _Newsize)
         {
-            _Xlen((std._String_base*)__targetEBP);
+            _Xlen((std._String_base*)_This);
         }
-        if ((uint)(*(int*)((byte*)__targetEBP + 24)) < _Newsize)
+        if ((uint)(*(int*)((byte*)_This + 24)) < _Newsize)
         {
-            _Copy(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
+            _Copy(_This, _Newsize, (uint)(*(int*)((byte*)_This + 20)));
         }
         else if (_Trim && _Newsize < 16u)
         {
             uint _Bufsize;
-            if (_Newsize < (size(__targetEBP)))
+            if (_Newsize < (size(_This)))
             {
                 _Bufsize = _Newsize;
             }
             else
             {
-                _Bufsize = (size(__targetEBP));
+                _Bufsize = (size(_This));
             }
-            _Tidy(__targetEBP, true, _Bufsize);
+            _Tidy(_This, true, _Bufsize);
         }
         else if (_Newsize == 0u)
         {
-            _Eos(__targetEBP, (0));
+            _Eos(_This, (0));
         }
         // Returns true only for a nonzero size, so callers copy only when there is something to
         // copy.
@@ -840,17 +840,17 @@ unsafe partial class Module
         return (bool)(result != 0);
     }
 
-    public static unsafe sbyte* _Myptr(std.basic_string* __targetEBP)
+    public static unsafe sbyte* _Myptr(std.basic_string* _This)
     {
         void* result;
         {
-            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            if (16u <= ((uint)(*(int*)((byte*)_This + 24))))
             {
-                result = (*(void**)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)_This + 4));
             }
             else
             {
-                result = (void*)((byte*)__targetEBP + 4);
+                result = (void*)((byte*)_This + 4);
             }
         }
         return (sbyte*)result;
@@ -859,8 +859,8 @@ unsafe partial class Module
     /// <summary>
     /// Releases _Ptr through delete. The size argument is ignored.
     /// </summary>
-    public static unsafe void deallocate(std.allocator* __targetEBP,
-        sbyte* _Ptr, uint __unnamed001)
+    public static unsafe void deallocate(std.allocator* _This,
+        sbyte* _Ptr, uint _Count)
     {
         {
             delete(_Ptr);
@@ -871,40 +871,40 @@ unsafe partial class Module
     /// The same erase, for the other pointer type. The range check reads offset 20 directly,
     /// which is the same value size returns.
     /// </summary>
-    public static unsafe std._DebugHeap_basic_string* erase(std._DebugHeap_basic_string* __targetEBP,
+    public static unsafe std._DebugHeap_basic_string* erase(std._DebugHeap_basic_string* _This,
         uint _Off, uint _Count)
     {
-        if ((uint)(*(int*)((byte*)__targetEBP + 20)) < _Off)
+        if ((uint)(*(int*)((byte*)_This + 20)) < _Off)
         {
-            _Xran((std._String_base*)__targetEBP);
+            _Xran((std._String_base*)_This);
         }
 
-        if (((size(__targetEBP)) - _Off) < _Count)
+        if (((size(_This)) - _Off) < _Count)
         {
-            _Count = (size(__targetEBP)) - _Off;
+            _Count = (size(_This)) - _Off;
         }
 
         if (0u < _Count)
         {
-            move(((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off)),
-                                                         ((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Off) +
+            move(((sbyte*)((byte*)_Myptr(_This) + (int)_Off)),
+                                                         ((sbyte*)((byte*)_Myptr(_This) + (int)_Off) +
                                                          (int)_Count),
-                                                               (uint)(*(int*)((byte*)__targetEBP + 20)) -
+                                                               (uint)(*(int*)((byte*)_This + 20)) -
                                                                _Off -
                                                                _Count);
             uint _Newsize;
-            _Newsize = (size(__targetEBP)) - _Count;
-            _Eos(__targetEBP, _Newsize);
+            _Newsize = (size(_This)) - _Count;
+            _Eos(_This, _Newsize);
         }
 
-        return __targetEBP;
+        return _This;
     }
 
-    public static unsafe uint size(std._DebugHeap_basic_string* __targetEBP)
+    public static unsafe uint size(std._DebugHeap_basic_string* _This)
     {
         int result;
         {
-            result = *(int*)((byte*)__targetEBP + 20);
+            result = *(int*)((byte*)_This + 20);
         }
         return (uint)result;
     }
@@ -913,34 +913,34 @@ unsafe partial class Module
     /// Same as _Grow, growing through _Copy, trimming through _Tidy and setting the length through _Eos.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool _Grow(std._DebugHeap_basic_string* __targetEBP,
+    public static unsafe bool _Grow(std._DebugHeap_basic_string* _This,
         uint _Newsize,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
-        if (max_size(__targetEBP) < _Newsize)
+        if (max_size(_This) < _Newsize)
         {
-            _Xlen((std._String_base*)__targetEBP);
+            _Xlen((std._String_base*)_This);
         }
-        if ((uint)(*(int*)((byte*)__targetEBP + 24)) < _Newsize)
+        if ((uint)(*(int*)((byte*)_This + 24)) < _Newsize)
         {
-            _Copy(__targetEBP, _Newsize, (uint)(*(int*)((byte*)__targetEBP + 20)));
+            _Copy(_This, _Newsize, (uint)(*(int*)((byte*)_This + 20)));
         }
         else if (_Trim && _Newsize < 16u)
         {
             uint _Bufsize;
-            if (_Newsize < ((uint)(*(int*)((byte*)__targetEBP + 20))))
+            if (_Newsize < ((uint)(*(int*)((byte*)_This + 20))))
             {
                 _Bufsize = _Newsize;
             }
             else
             {
-                _Bufsize = (size(__targetEBP));
+                _Bufsize = (size(_This));
             }
-            _Tidy(__targetEBP, true, _Bufsize);
+            _Tidy(_This, true, _Bufsize);
         }
         else if (_Newsize == 0u)
         {
-            _Eos(__targetEBP, (0));
+            _Eos(_This, (0));
         }
         byte result;
         if (0u < _Newsize)
@@ -954,17 +954,17 @@ unsafe partial class Module
         return (bool)(result != 0);
     }
 
-    public static unsafe sbyte* _Myptr(std._DebugHeap_basic_string* __targetEBP)
+    public static unsafe sbyte* _Myptr(std._DebugHeap_basic_string* _This)
     {
         void* result;
         {
-            if (16u <= ((uint)(*(int*)((byte*)__targetEBP + 24))))
+            if (16u <= ((uint)(*(int*)((byte*)_This + 24))))
             {
-                result = (*(void**)((byte*)__targetEBP + 4));
+                result = (*(void**)((byte*)_This + 4));
             }
             else
             {
-                result = (void*)((byte*)__targetEBP + 4);
+                result = (void*)((byte*)_This + 4);
             }
         }
         return (sbyte*)result;
@@ -973,8 +973,8 @@ unsafe partial class Module
     /// <summary>
     /// Releases _Ptr through _DebugHeapDelete, which calls free.
     /// </summary>
-    public static unsafe void deallocate(std._DebugHeapAllocator* __targetEBP,
-        sbyte* _Ptr, uint __unnamed001)
+    public static unsafe void deallocate(std._DebugHeapAllocator* _This,
+        sbyte* _Ptr, uint _Count)
     {
         {
             _DebugHeapDelete(_Ptr);
@@ -984,10 +984,10 @@ unsafe partial class Module
     /// <summary>
     /// One less than max_size, but never below 1. With max_size returning 4294967295, this gives 4294967294.
     /// </summary>
-    public static unsafe uint max_size(std.basic_string* __targetEBP)
+    public static unsafe uint max_size(std.basic_string* _This)
     {
         uint _Val;
-        _Val = max_size((std.allocator*)__targetEBP);
+        _Val = max_size((std.allocator*)_This);
         uint result;
         if (_Val <= 1u)
         {
@@ -1003,10 +1003,10 @@ unsafe partial class Module
     /// <summary>
     /// Same limit as max_size.
     /// </summary>
-    public static unsafe uint max_size(std._DebugHeap_basic_string* __targetEBP)
+    public static unsafe uint max_size(std._DebugHeap_basic_string* _This)
     {
         uint _Val;
-        _Val = max_size((std.allocator*)__targetEBP);
+        _Val = max_size((std.allocator*)_This);
         uint result;
         if (_Val <= 1u)
         {
@@ -1019,7 +1019,7 @@ unsafe partial class Module
         return result;
     }
 
-    public static unsafe sbyte* allocate(std.allocator* __targetEBP, uint _Count)
+    public static unsafe sbyte* allocate(std.allocator* _This, uint _Count)
     {
         sbyte* result;
         result = _Allocate(_Count, (sbyte*)(0));
@@ -1029,7 +1029,7 @@ unsafe partial class Module
     /// <summary>
     /// Returns uint.MaxValue, 4294967295. The floor of 1 applies only if that quotient were 0.
     /// </summary>
-    public static unsafe uint max_size(std.allocator* __targetEBP)
+    public static unsafe uint max_size(std.allocator* _This)
     {
         uint _Max_size = uint.MaxValue / 1u;
         uint result;

@@ -8,57 +8,57 @@ unsafe partial class Module
     /// <summary>
     /// Sets the length at offset 20 and writes the terminating 0 after the last byte.
     /// </summary>
-    public static unsafe void _Eos(std.basic_string* __targetEBP, uint _Newsize)
+    public static unsafe void _Eos(std.basic_string* _This, uint _Newsize)
     {
         sbyte _Nul = 0;
-        (*(int*)((byte*)__targetEBP + 20)) = (int)_Newsize;
-        assign(((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Newsize)), &_Nul);
+        (*(int*)((byte*)_This + 20)) = (int)_Newsize;
+        assign(((sbyte*)((byte*)_Myptr(_This) + (int)_Newsize)), &_Nul);
     }
 
     /// <summary>
     /// The same, for the other pointer type.
     /// </summary>
-    public static unsafe void _Eos(std._DebugHeap_basic_string* __targetEBP, uint _Newsize)
+    public static unsafe void _Eos(std._DebugHeap_basic_string* _This, uint _Newsize)
     {
         sbyte _Nul = 0;
-        (*(int*)((byte*)__targetEBP + 20)) = (int)_Newsize;
-        assign(((sbyte*)((byte*)_Myptr(__targetEBP) + (int)_Newsize)), &_Nul);
+        (*(int*)((byte*)_This + 20)) = (int)_Newsize;
+        assign(((sbyte*)((byte*)_Myptr(_This) + (int)_Newsize)), &_Nul);
     }
 
     /// <summary>
     /// Moves the string onto a new heap block with room for _Newsize bytes and the terminator,
     /// keeping the first _Oldlen bytes. The old block is released through _Tidy.
     /// </summary>
-    public static unsafe void _Copy(std.basic_string* __targetEBP, uint _Newsize, uint _Oldlen)
+    public static unsafe void _Copy(std.basic_string* _This, uint _Newsize, uint _Oldlen)
     {
         uint _Newres = _Newsize | 15u;
-        sbyte* _Ptr = allocate((std.allocator*)__targetEBP, _Newres + 1u);
+        sbyte* _Ptr = allocate((std.allocator*)_This, _Newres + 1u);
         if (0u < _Oldlen)
         {
-            copy(_Ptr, _Myptr(__targetEBP), _Oldlen);
+            copy(_Ptr, _Myptr(_This), _Oldlen);
         }
-        _Tidy(__targetEBP, true, 0);
-        (*(sbyte**)((byte*)__targetEBP + 4)) = _Ptr;
-        (*(int*)((byte*)__targetEBP + 24)) = (int)_Newres;
-        _Eos(__targetEBP, _Oldlen);
+        _Tidy(_This, true, 0);
+        (*(sbyte**)((byte*)_This + 4)) = _Ptr;
+        (*(int*)((byte*)_This + 24)) = (int)_Newres;
+        _Eos(_This, _Oldlen);
     }
 
     /// <summary>
     /// Same as the other _Copy, allocating through malloc, as this type's deallocate releases
     /// through free, and releasing through _Tidy.
     /// </summary>
-    public static unsafe void _Copy(std._DebugHeap_basic_string* __targetEBP, uint _Newsize, uint _Oldlen)
+    public static unsafe void _Copy(std._DebugHeap_basic_string* _This, uint _Newsize, uint _Oldlen)
     {
         uint _Newres = _Newsize | 15u;
         sbyte* _Ptr = (sbyte*)malloc(_Newres + 1u);
         if (0u < _Oldlen)
         {
-            copy(_Ptr, _Myptr(__targetEBP), _Oldlen);
+            copy(_Ptr, _Myptr(_This), _Oldlen);
         }
-        _Tidy(__targetEBP, true, 0);
-        (*(sbyte**)((byte*)__targetEBP + 4)) = _Ptr;
-        (*(int*)((byte*)__targetEBP + 24)) = (int)_Newres;
-        _Eos(__targetEBP, _Oldlen);
+        _Tidy(_This, true, 0);
+        (*(sbyte**)((byte*)_This + 4)) = _Ptr;
+        (*(int*)((byte*)_This + 24)) = (int)_Newres;
+        _Eos(_This, _Oldlen);
     }
 
     /// <summary>
@@ -66,12 +66,12 @@ unsafe partial class Module
     /// _Right.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std._DebugHeap_basic_string* _DebugHeap_basic_string(std._DebugHeap_basic_string* __targetEBP, std._DebugHeap_basic_string* _Right)
+    public static unsafe std._DebugHeap_basic_string* _DebugHeap_basic_string(std._DebugHeap_basic_string* _This, std._DebugHeap_basic_string* _Right)
     {
-        _DebugHeap_String_val((std._DebugHeap_String_val*)__targetEBP, (std._DebugHeapAllocator*)_Right);
-        _Tidy(__targetEBP, false, 0);
-        assign(__targetEBP, _Right, 0, npos);
-        return (__targetEBP);
+        _DebugHeap_String_val((std._DebugHeap_String_val*)_This, (std._DebugHeapAllocator*)_Right);
+        _Tidy(_This, false, 0);
+        assign(_This, _Right, 0, npos);
+        return (_This);
     }
 
     /// <summary>
