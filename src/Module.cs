@@ -254,7 +254,7 @@ unsafe partial class Module
         }
 
         // The aspect is taken in floating point. For example, 800 by 600 gives 1.333.
-        aspect = (float)1.0f * width / height;
+        aspect = 1.0f * width / height;
         glMatrixMode(GL_PROJECTION);
         glLoadIdentity();
         width = w1;
@@ -837,7 +837,7 @@ unsafe partial class Module
         {
             result = 0;
         }
-        return (bool)(result != 0);
+        return result != 0;
     }
 
     public static unsafe sbyte* _Myptr(std.basic_string* _This)
@@ -951,7 +951,7 @@ unsafe partial class Module
         {
             result = 0;
         }
-        return (bool)(result != 0);
+        return result != 0;
     }
 
     public static unsafe sbyte* _Myptr(std._DebugHeap_basic_string* _This)
@@ -1071,8 +1071,7 @@ unsafe partial class Module
         glReadPixels(x, y, w, h, GL_RGBA, GL_UNSIGNED_BYTE, data);
         // w and h are narrowed to short, so they must stay at or below 32767. The depth of 32
         // matches the 4 bytes per pixel read above.
-        int foo = tgaSaveSeries(filename, (short)w, (short)h, 32, data);
-        return (foo);
+        return tgaSaveSeries(filename, (short)w, (short)h, 32, data);
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ unsafe partial class Module
     {
         sbyte _Nul = 0;
         (*(int*)((byte*)_This + 20)) = (int)_Newsize;
-        assign(((sbyte*)((byte*)_Myptr(_This) + (int)_Newsize)), &_Nul);
+        assign(_Myptr(_This) + _Newsize, &_Nul);
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ unsafe partial class Module
     {
         sbyte _Nul = 0;
         (*(int*)((byte*)_This + 20)) = (int)_Newsize;
-        assign(((sbyte*)((byte*)_Myptr(_This) + (int)_Newsize)), &_Nul);
+        assign(_Myptr(_This) + _Newsize, &_Nul);
     }
 
     /// <summary>
