@@ -4,91 +4,91 @@ unsafe partial class Module
     // Exports
     //
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glRotatef(float p0, float p1, float p2, float p3);
+    public static extern void glRotatef(float angle, float x, float y, float z);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern double acos(double p0);
+    public static extern double acos(double x);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern double sqrt(double p0);
+    public static extern double sqrt(double x);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int rand();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern double log(double p0);
+    public static extern double log(double x);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern double cos(double p0);
+    public static extern double cos(double x);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glVertex3f(float p0, float p1, float p2);
+    public static extern void glVertex3f(float x, float y, float z);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glColor3f(float p0, float p1, float p2);
+    public static extern void glColor3f(float red, float green, float blue);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glBegin(uint p0);
+    public static extern void glBegin(uint mode);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glEnd();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGLU.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void gluLookAt(double p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8);
+    public static extern void gluLookAt(double eyeX, double eyeY, double eyeZ, double centerX, double centerY, double centerZ, double upX, double upY, double upZ);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGLU.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void gluPerspective(double p0, double p1, double p2, double p3);
+    public static extern void gluPerspective(double fovy, double aspect, double zNear, double zFar);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glViewport(int p0, int p1, int p2, int p3);
+    public static extern void glViewport(int x, int y, int width, int height);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glLoadIdentity();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glMatrixMode(uint p0);
+    public static extern void glMatrixMode(uint mode);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void glTexImage2D(uint p0, int p1, int p2, int p3, int p4, int p5, uint p6, uint p7, void* p8);
+    public static extern unsafe void glTexImage2D(uint target, int level, int internalFormat, int width, int height, int border, uint format, uint type, void* pixels);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glTexParameteri(uint p0, uint p1, int p2);
+    public static extern void glTexParameteri(uint target, uint pname, int param);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glBindTexture(uint p0, uint p1);
+    public static extern void glBindTexture(uint target, uint texture);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void glGenTextures(int p0, uint* p1);
+    public static extern unsafe void glGenTextures(int n, uint* textures);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glEnable(uint p0);
+    public static extern void glEnable(uint cap);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libm.so.6"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern double sin(double p0);
+    public static extern double sin(double x);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glutSwapBuffers();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glDisable(uint p0);
+    public static extern void glDisable(uint cap);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glPopMatrix();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glTexCoord2f(float p0, float p1);
+    public static extern void glTexCoord2f(float s, float t);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glTranslatef(float p0, float p1, float p2);
+    public static extern void glTranslatef(float x, float y, float z);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glPushMatrix();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glAlphaFunc(uint p0, float p1);
+    public static extern void glAlphaFunc(uint func, float @ref);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glBlendFunc(uint p0, uint p1);
+    public static extern void glBlendFunc(uint sfactor, uint dfactor);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glClear(uint p0);
+    public static extern void glClear(uint mask);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void exit(int p0);
+    public static extern void exit(int status);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void glutMainLoop();
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int time(int* p0);
+    public static extern unsafe int time(int* tloc);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void srand(uint p0);
+    public static extern void srand(uint seed);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glClearColor(float p0, float p1, float p2, float p3);
+    public static extern void glClearColor(float red, float green, float blue, float alpha);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutInitWindowSize(int p0, int p1);
+    public static extern void glutInitWindowSize(int width, int height);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutInitWindowPosition(int p0, int p1);
+    public static extern void glutInitWindowPosition(int x, int y);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutInitDisplayMode(uint p0);
+    public static extern void glutInitDisplayMode(uint displayMode);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void et(std._Lockit* p0);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity, System.Runtime.CompilerServices.SpecialName]
     public static extern unsafe std._Lockit* eu(std._Lockit* p0, int p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+    public static extern unsafe void* memcpy(void* dest, void* src, uint n);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* memmove(void* p0, void* p1, uint p2);
+    public static extern unsafe void* memmove(void* dest, void* src, uint n);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libstdc++.so.6", EntryPoint = "_ZdlPv"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void delete(void* p0);
+    public static extern unsafe void delete(void* ptr);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
@@ -104,23 +104,23 @@ unsafe partial class Module
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* ex(uint p0, std._DebugHeapTag_t* p1, sbyte* p2, int p3);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void free(void* p0);
+    public static extern unsafe void free(void* ptr);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libstdc++.so.6", EntryPoint = "_Znwm"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* @new(uint p0);
+    public static extern unsafe void* @new(uint size);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint fread(void* p0, uint p1, uint p2, _iobuf* p3);
+    public static extern unsafe uint fread(void* ptr, uint size, uint nmemb, _iobuf* stream);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int fclose(_iobuf* p0);
+    public static extern unsafe int fclose(_iobuf* stream);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe _iobuf* fopen(sbyte* p0, sbyte* p1);
+    public static extern unsafe _iobuf* fopen(sbyte* pathname, sbyte* mode);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* malloc(uint p0);
+    public static extern unsafe void* malloc(uint size);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libGL.so.1"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void glReadPixels(int p0, int p1, int p2, int p3, uint p4, uint p5, void* p6);
+    public static extern unsafe void glReadPixels(int x, int y, int width, int height, uint format, uint type, void* pixels);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
+    public static extern unsafe uint fwrite(void* ptr, uint size, uint nmemb, _iobuf* stream);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libc"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint strlen(sbyte* p0);
+    public static extern unsafe uint strlen(sbyte* s);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint _mainCRTStartup();
 

@@ -4,25 +4,25 @@ unsafe partial class Module
     // GLUT functions that the Exports block lacks
     //
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void glutInit(int* p0, sbyte** p1);
+    public static extern unsafe void glutInit(int* pargc, sbyte** argv);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int glutCreateWindow(sbyte* p0);
+    public static extern unsafe int glutCreateWindow(sbyte* title);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutDisplayFunc(DisplayFunc p0);
+    public static extern void glutDisplayFunc(DisplayFunc callback);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutIdleFunc(DisplayFunc p0);
+    public static extern void glutIdleFunc(DisplayFunc callback);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutReshapeFunc(ReshapeFunc p0);
+    public static extern void glutReshapeFunc(ReshapeFunc callback);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutKeyboardFunc(KeyboardFunc p0);
+    public static extern void glutKeyboardFunc(KeyboardFunc callback);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutKeyboardUpFunc(KeyboardFunc p0);
+    public static extern void glutKeyboardUpFunc(KeyboardFunc callback);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutSpecialFunc(SpecialFunc p0);
+    public static extern void glutSpecialFunc(SpecialFunc callback);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutSpecialUpFunc(SpecialFunc p0);
+    public static extern void glutSpecialUpFunc(SpecialFunc callback);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Runtime.InteropServices.DllImport("libglut.so.3.12"), System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void glutMouseFunc(MouseFunc p0);
+    public static extern void glutMouseFunc(MouseFunc callback);
 
     public delegate void DisplayFunc();
     public delegate void ReshapeFunc(int w, int h);

@@ -3,12 +3,12 @@
 // long"). Their callers rely on them not returning, so each throws the matching .NET exception.
 unsafe partial class Module
 {
-    public static unsafe void _Xran(std._String_base* p0)
+    public static unsafe void _Xran(std._String_base* _This)
     {
         throw new System.ArgumentOutOfRangeException(null, "invalid string position");
     }
 
-    public static unsafe void _Xlen(std._String_base* p0)
+    public static unsafe void _Xlen(std._String_base* _This)
     {
         throw new System.ArgumentException("string too long");
     }
